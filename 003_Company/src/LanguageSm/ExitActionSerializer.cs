@@ -5,7 +5,7 @@ using System.Xml;
 using Microsoft.VisualStudio.Modeling;
 using Microsoft.VisualStudio.Modeling.Diagrams;
 
-namespace Company.LanguageSm
+namespace Company.LanguageSM
 {
 	/// <summary>
 	/// Serializer for ExitAction elements and, through lookup tables keyed by XML tag, for their
@@ -81,7 +81,7 @@ namespace Company.LanguageSm
 							if (!serializationContext.Result.Failed && !reader.EOF &&
 								reader.NodeType == XmlNodeType.Element)
 							{
-								LanguageSmSerializationBehaviorSerializationMessages.UnexpectedXmlElement(serializationContext, reader);
+								LanguageSMSerializationBehaviorSerializationMessages.UnexpectedXmlElement(serializationContext, reader);
 								
 								// Skip unrecognized (unexpected) element along with children.
 								SerializationUtilities.Skip(reader); 
@@ -269,7 +269,7 @@ namespace Company.LanguageSm
 			{
 				// A failure is reported through the serialization context rather than thrown, so
 				// the rest of the write can continue and the caller checks the result.
-				LanguageSmSerializationBehaviorSerializationMessages.CannotMonikerizeElement(serializationContext, "ExitAction");
+				LanguageSMSerializationBehaviorSerializationMessages.CannotMonikerizeElement(serializationContext, "ExitAction");
 			}
 		
 			public override void Write(SerializationContext serializationContext, ModelElement element, XmlWriter writer, RootElementSettings rootElementSettings)
