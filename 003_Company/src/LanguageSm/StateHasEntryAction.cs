@@ -101,7 +101,7 @@ namespace Company.LanguageSM
 		/// Gets the State domain role player.
 		/// </summary>
 		[DomainObjectId("805050f7-136e-4d90-96f4-1371fa60f525")]
-		[DomainRole(DomainRoleOrder.Source, PropagatesCopy=PropagatesCopyOption.PropagatesCopyToLinkAndOppositeRolePlayer, PropertyName="EntryAction", Multiplicity=Multiplicity.ZeroMany, PropertyDisplayNameKey="Company.LanguageSM.StateHasEntryAction/State.PropertyDisplayName")]
+		[DomainRole(DomainRoleOrder.Source, PropagatesCopy=PropagatesCopyOption.PropagateCopyToLinkAndOppositeRolePlayer, PropertyName="EntryAction", Multiplicity=Multiplicity.ZeroMany, PropertyDisplayNameKey="Company.LanguageSM.StateHasEntryAction/State.PropertyDisplayName")]
 		[DisplayNameResource("Company.LanguageSM.StateHasEntryAction/State.DisplayName", typeof(global::Company.LanguageSM.LanguageSMDomainModel), "Company.LanguageSM.GeneratedCode.DomainModelResx")]
 		[DescriptionResource("Company.LanguageSM.StateHasEntryAction/State.Description", typeof(global::Company.LanguageSM.LanguageSMDomainModel), "Company.LanguageSM.GeneratedCode.DomainModelResx")]
 		public virtual global::Company.LanguageSM.State State
