@@ -1693,7 +1693,7 @@ namespace Microsoft.VisualStudio.Modeling
 		private readonly List<System.Action> undo = new List<System.Action>();
 		private readonly List<PendingRule> localRules = new List<PendingRule>();
 		private readonly List<PendingRule> topLevelRules;
-		private readonly List<System.Action> events;
+		private readonly List<KeyValuePair<Transaction, System.Action>> events;
 		private int sequence;
 
 		internal Transaction(Store store, Transaction parent, string name, bool isSerializing)
@@ -1704,7 +1704,7 @@ namespace Microsoft.VisualStudio.Modeling
 			this.isSerializing = isSerializing;
 			this.Context = parent == null ? new TransactionContext() : parent.Context;
 			this.topLevelRules = parent == null ? new List<PendingRule>() : parent.topLevelRules;
-			this.events = parent == null ? new List<System.Action>() : parent.events;
+			this.events = parent == null ? new List<KeyValuePair<Transaction, System.Action>>() : parent.events;
 			this.IsActive = true;
 		}
 
@@ -1740,10 +1740,16 @@ namespace Microsoft.VisualStudio.Modeling
 			store.TransactionManager.CurrentTransaction = Parent;
 			if (Parent != null)
 			{
+				// What this transaction did is now the enclosing one's, to keep or undo.
 				Parent.undo.AddRange(undo);
+				foreach (PendingRule rule in topLevelRules.Where(r => r.Owner == this)) rule.Owner = Parent;
+				for (int i = 0; i < events.Count; i++)
+				{
+					if (events[i].Key == this) events[i] = new KeyValuePair<Transaction, System.Action>(Parent, events[i].Value);
+				}
 				return;
 			}
-			foreach (System.Action raise in events.ToList()) raise();
+			foreach (KeyValuePair<Transaction, System.Action> raise in events.ToList()) raise.Value();
 			events.Clear();
 		}
 
@@ -1762,7 +1768,7 @@ namespace Microsoft.VisualStudio.Modeling
 			}
 			undo.Clear();
 			topLevelRules.RemoveAll(r => r.Owner == this);
-			if (Parent == null) events.Clear();
+			events.RemoveAll(e => e.Key == this);
 			IsActive = false;
 			store.TransactionManager.CurrentTransaction = Parent;
 		}
@@ -1928,7 +1934,8 @@ namespace Microsoft.VisualStudio.Modeling
 			foreach (RuleManager.Registration registration in store.RuleManager.RulesFor<TRule>(element))
 			{
 				TRule rule = (TRule)registration.Rule;
-				System.Action call = () => { if (registration.Enabled) fire(rule); };
+				// A rule whose element has since been deleted does not fire, but for the delete rules.
+				System.Action call = () => { if (registration.Enabled && (rule is DeleteRule || !element.IsDeleted)) fire(rule); };
 				switch (registration.FireTime)
 				{
 					case TimeToFire.Inline:
@@ -1956,7 +1963,7 @@ namespace Microsoft.VisualStudio.Modeling
 
 		private void Raise<TArgs>(EventManager<TArgs> manager, ModelElement element, TArgs args) where TArgs : EventArgs
 		{
-			events.Add(() => manager.Raise(element, args));
+			events.Add(new KeyValuePair<Transaction, System.Action>(this, () => manager.Raise(element, args)));
 		}
 
 		#endregion
