@@ -711,6 +711,56 @@ namespace Microsoft.VisualStudio.Modeling
 	}
 
 	/// <summary>
+	/// Role assignments of links whose role players are only known once a file is read.
+	/// </summary>
+	public partial class RoleAssignment
+	{
+		/// <summary>
+		/// Gives the role the player the moniker names, once it is resolved.
+		/// </summary>
+		public RoleAssignment(Guid domainRoleId, Moniker rolePlayerMoniker)
+		{
+			this.DomainRoleId = domainRoleId;
+			this.RolePlayerMoniker = rolePlayerMoniker;
+		}
+
+		/// <summary>
+		/// The moniker naming the role player, or null.
+		/// </summary>
+		public Moniker RolePlayerMoniker { get; private set; }
+
+		/// <summary>
+		/// True for a role the link is created without; a reader sets its player afterwards.
+		/// </summary>
+		public bool IsPlaceholder { get; private set; }
+
+		/// <summary>
+		/// Leaves the role without a player as the link is created; a reader sets it afterwards.
+		/// </summary>
+		public static RoleAssignment CreatePlaceholderRoleAssignment(Guid domainRoleId)
+		{
+			RoleAssignment assignment = new RoleAssignment(domainRoleId, (ModelElement)null);
+			assignment.IsPlaceholder = true;
+			return assignment;
+		}
+	}
+
+	/// <summary>
+	/// Role players given by moniker.
+	/// </summary>
+	public partial class DomainRoleInfo
+	{
+		/// <summary>
+		/// Makes the element the moniker names the link's player of the role, once the file is
+		/// read and the moniker resolved.
+		/// </summary>
+		public static void SetRolePlayerMoniker(ElementLink link, Guid domainRoleId, Moniker moniker)
+		{
+			moniker.Bind(link, domainRoleId);
+		}
+	}
+
+	/// <summary>
 	/// Finds the element a moniker names.
 	/// </summary>
 	public interface IMonikerResolver
