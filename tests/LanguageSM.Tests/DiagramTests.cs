@@ -1,0 +1,361 @@
+using System;
+using System.Collections;
+using System.ComponentModel.Design;
+using System.Drawing.Design;
+using System.IO;
+using System.Linq;
+using Company.LanguageSM;
+using Microsoft.VisualStudio.Modeling;
+using Microsoft.VisualStudio.Modeling.Diagrams;
+using Xunit;
+
+namespace LanguageSM.Tests
+{
+	/// <summary>
+	/// The diagram as the document runs it: a LanguageSMDiagram showing a machine, with the
+	/// diagram rules enabled after loading; the toolbox items and the transition tool; the
+	/// diagram file.
+	/// </summary>
+	public class DiagramTests : IDisposable
+	{
+		private readonly Store store = new Store(typeof(LanguageSMDomainModel));
+		private StateMachine machine;
+		private LanguageSMDiagram diagram;
+		private readonly string modelFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sm");
+
+		public DiagramTests()
+		{
+			InTransaction(() =>
+			{
+				machine = new StateMachine(store, new PropertyAssignment(StateMachine.NameDomainPropertyId, "Door"));
+				diagram = new LanguageSMDiagram(store);
+				diagram.Associate(machine);
+			});
+			LanguageSMDomainModel.EnableDiagramRules(store);
+		}
+
+		public void Dispose()
+		{
+			File.Delete(modelFile);
+			File.Delete(modelFile + ".diagram");
+		}
+
+		private void InTransaction(System.Action change)
+		{
+			using (Transaction t = store.TransactionManager.BeginTransaction("test"))
+			{
+				change();
+				t.Commit();
+			}
+		}
+
+		private State AddState(string name, StateKind kind = StateKind.Normal)
+		{
+			State state = null;
+			InTransaction(() =>
+			{
+				state = new State(store, new PropertyAssignment(State.NameDomainPropertyId, name));
+				machine.States.Add(state);
+				state.Kind = kind;
+			});
+			return state;
+		}
+
+		private static T ShapeOf<T>(ModelElement element) where T : ShapeElement
+		{
+			return PresentationViewsSubject.GetPresentation(element).OfType<T>().SingleOrDefault();
+		}
+
+		private static PointD CenterOf(NodeShape shape)
+		{
+			RectangleD bounds = shape.AbsoluteBounds;
+			return new PointD(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2);
+		}
+
+		#region Fix-up: shapes follow the model
+
+		[Fact]
+		public void AStateGetsAStateShapeAndATransitionAConnectorJoiningTheirShapes()
+		{
+			State closed = AddState("Closed");
+			State open = AddState("Open");
+			Transition transition = null;
+			InTransaction(() => transition = TransitionBuilder.Connect(closed, open) as Transition);
+
+			StateShape closedShape = ShapeOf<StateShape>(closed);
+			StateShape openShape = ShapeOf<StateShape>(open);
+			TransitionConnector connector = ShapeOf<TransitionConnector>(transition);
+			Assert.Same(diagram, closedShape.Diagram);
+			Assert.Equal(closedShape.DefaultSize, closedShape.Size);
+			Assert.NotEqual(closedShape.AbsoluteBounds, openShape.AbsoluteBounds);
+			Assert.Same(closedShape, connector.FromShape);
+			Assert.Same(openShape, connector.ToShape);
+		}
+
+		[Fact]
+		public void NothingIsDrawnUntilTheDiagramRulesAreEnabled()
+		{
+			LanguageSMDomainModel.DisableDiagramRules(store);
+			State state = AddState("Hidden");
+			Assert.Null(ShapeOf<StateShape>(state));
+		}
+
+		[Fact]
+		public void DeletingAStateDeletesItsShapeAndTheConnectorsOfItsTransitions()
+		{
+			State closed = AddState("Closed");
+			State open = AddState("Open");
+			InTransaction(() => TransitionBuilder.Connect(closed, open));
+			StateShape openShape = ShapeOf<StateShape>(open);
+
+			InTransaction(() => open.Delete());
+
+			Assert.True(openShape.IsDeleted);
+			Assert.Equal(new ShapeElement[] { ShapeOf<StateShape>(closed) }, diagram.NestedChildShapes.ToArray());
+		}
+
+		[Fact]
+		public void ChangingATransitionsSuccessorMovesItsConnector()
+		{
+			State a = AddState("A");
+			State b = AddState("B");
+			State c = AddState("C");
+			Transition transition = null;
+			InTransaction(() => transition = TransitionBuilder.Connect(a, b) as Transition);
+
+			InTransaction(() => transition.Successor = c);
+
+			Assert.Same(ShapeOf<StateShape>(c), ShapeOf<TransitionConnector>(transition).ToShape);
+		}
+
+		#endregion
+
+		#region Compartments and decorators
+
+		[Fact]
+		public void EntryAndExitActionsAreListedInTheirCompartmentsOfTheStateShape()
+		{
+			State state = AddState("Open");
+			EntryAction entry = null;
+			InTransaction(() =>
+			{
+				entry = new EntryAction(store);
+				state.EntryAction.Add(entry);
+			});
+			StateShape shape = ShapeOf<StateShape>(state);
+
+			Assert.Equal(new object[] { entry }, ((ElementListCompartment)shape.FindCompartment("EntryActions")).Items.Cast<object>().ToArray());
+			Assert.Empty(((ElementListCompartment)shape.FindCompartment("ExitActions")).Items);
+
+			InTransaction(() => entry.Delete());
+			Assert.Empty(((ElementListCompartment)shape.FindCompartment("EntryActions")).Items);
+		}
+
+		[Fact]
+		public void TheConnectorsLabelShowsTheTransitionsLabel()
+		{
+			State closed = AddState("Closed");
+			State open = AddState("Open");
+			Transition transition = null;
+			InTransaction(() => transition = TransitionBuilder.Connect(closed, open) as Transition);
+			InTransaction(() => transition.Event = "push");
+
+			TransitionConnector connector = ShapeOf<TransitionConnector>(transition);
+			TextField label = (TextField)TransitionConnector.FindTransitionConnectorDecorator("LabelTextDecorator").Field;
+			Assert.Equal(transition.Label, label.GetDisplayText(connector));
+			Assert.Contains("push", label.GetDisplayText(connector));
+		}
+
+		[Fact]
+		public void TheStateShapeShowsItsNameAndTheIconOfItsKind()
+		{
+			State start = AddState("Start", StateKind.Initial);
+			StateShape shape = ShapeOf<StateShape>(start);
+
+			Assert.Equal("Start", ((TextField)StateShape.FindStateShapeDecorator("NameDecorator").Field).GetDisplayText(shape));
+			Assert.True(StateShape.FindStateShapeDecorator("StartIconDecorator").Field.GetVisible(shape));
+			Assert.False(StateShape.FindStateShapeDecorator("StopIconDecorator").Field.GetVisible(shape));
+		}
+
+		#endregion
+
+		#region Toolbox and the transition tool
+
+		/// <summary>
+		/// The toolbox the view asks for the item selected.
+		/// </summary>
+		private sealed class Toolbox : IToolboxService, IServiceProvider
+		{
+			public ToolboxItem Selected;
+			public bool Used;
+
+			public object GetService(Type serviceType) { return serviceType == typeof(IToolboxService) ? this : null; }
+			public ToolboxItem GetSelectedToolboxItem() { return Selected; }
+			public void SelectedToolboxItemUsed() { Used = true; }
+
+			public CategoryNameCollection CategoryNames => throw new NotSupportedException();
+			public string SelectedCategory { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+			public void AddCreator(ToolboxItemCreatorCallback creator, string format) => throw new NotSupportedException();
+			public void AddCreator(ToolboxItemCreatorCallback creator, string format, IDesignerHost host) => throw new NotSupportedException();
+			public void AddLinkedToolboxItem(ToolboxItem toolboxItem, IDesignerHost host) => throw new NotSupportedException();
+			public void AddLinkedToolboxItem(ToolboxItem toolboxItem, string category, IDesignerHost host) => throw new NotSupportedException();
+			public void AddToolboxItem(ToolboxItem toolboxItem) => throw new NotSupportedException();
+			public void AddToolboxItem(ToolboxItem toolboxItem, string category) => throw new NotSupportedException();
+			public ToolboxItem DeserializeToolboxItem(object serializedObject) => throw new NotSupportedException();
+			public ToolboxItem DeserializeToolboxItem(object serializedObject, IDesignerHost host) => throw new NotSupportedException();
+			public ToolboxItem GetSelectedToolboxItem(IDesignerHost host) => throw new NotSupportedException();
+			public ToolboxItemCollection GetToolboxItems() => throw new NotSupportedException();
+			public ToolboxItemCollection GetToolboxItems(IDesignerHost host) => throw new NotSupportedException();
+			public ToolboxItemCollection GetToolboxItems(string category) => throw new NotSupportedException();
+			public ToolboxItemCollection GetToolboxItems(string category, IDesignerHost host) => throw new NotSupportedException();
+			public bool IsSupported(object serializedObject, IDesignerHost host) => throw new NotSupportedException();
+			public bool IsSupported(object serializedObject, ICollection filterAttributes) => throw new NotSupportedException();
+			public bool IsToolboxItem(object serializedObject) => throw new NotSupportedException();
+			public bool IsToolboxItem(object serializedObject, IDesignerHost host) => throw new NotSupportedException();
+			public void Refresh() => throw new NotSupportedException();
+			public void RemoveCreator(string format) => throw new NotSupportedException();
+			public void RemoveCreator(string format, IDesignerHost host) => throw new NotSupportedException();
+			public void RemoveToolboxItem(ToolboxItem toolboxItem) => throw new NotSupportedException();
+			public void RemoveToolboxItem(ToolboxItem toolboxItem, string category) => throw new NotSupportedException();
+			public bool SetCursor() => throw new NotSupportedException();
+			public void SetSelectedToolboxItem(ToolboxItem toolboxItem) => throw new NotSupportedException();
+			public object SerializeToolboxItem(ToolboxItem toolboxItem) => throw new NotSupportedException();
+		}
+
+		/// <summary>
+		/// The toolbox item as the package's toolbox helper builds it, in a store of its own.
+		/// </summary>
+		private static ModelingToolboxItem ToolboxItem(Toolbox toolbox, string itemId)
+		{
+			Store toolboxStore = new Store(typeof(LanguageSMDomainModel));
+			using (toolboxStore.TransactionManager.BeginTransaction("CreateToolboxItems"))
+			{
+				return new LanguageSMToolboxHelper(toolbox).GetToolboxItem(itemId, toolboxStore);
+			}
+		}
+
+		[Fact]
+		public void TheStateToolItemDroppedOnTheDiagramMakesAStateWithItsShape()
+		{
+			ModelingToolboxItem item = ToolboxItem(new Toolbox(), "Company.LanguageSM.StateToolboxItem");
+
+			InTransaction(() => new ElementOperations(store).Merge(diagram.ModelElement, item.Prototype));
+
+			State state = machine.States.Single();
+			Assert.NotNull(ShapeOf<StateShape>(state));
+		}
+
+		/// <summary>
+		/// Picks the transition tool, enters the view and drags from one shape to the other.
+		/// </summary>
+		private Toolbox DragTransitionTool(State from, State to)
+		{
+			Toolbox toolbox = new Toolbox();
+			toolbox.Selected = ToolboxItem(toolbox, "Company.LanguageSM.TansitionToolboxItem");
+			DiagramView view = new DiagramView(toolbox);
+			view.Diagram = diagram;
+			DiagramClientView clientView = view.DiagramClientView;
+
+			diagram.OnViewMouseEnter(new DiagramPointEventArgs(clientView, PointD.Empty));
+			MouseAction tool = clientView.ActiveMouseAction;
+			Assert.IsAssignableFrom<ConnectAction>(tool);
+			tool.MouseDown(new DiagramMouseEventArgs(clientView, CenterOf(ShapeOf<StateShape>(from))));
+			tool.MouseUp(new DiagramMouseEventArgs(clientView, CenterOf(ShapeOf<StateShape>(to))));
+			return toolbox;
+		}
+
+		[Fact]
+		public void TheTransitionToolConnectsTwoStatesWithATransitionAndItsConnector()
+		{
+			State closed = AddState("Closed");
+			State open = AddState("Open");
+
+			Toolbox toolbox = DragTransitionTool(closed, open);
+
+			Transition transition = Transition.GetLinksToSuccessors(closed).Single();
+			Assert.Same(open, transition.Successor);
+			Assert.Same(ShapeOf<StateShape>(open), ShapeOf<TransitionConnector>(transition).ToShape);
+			Assert.True(toolbox.Used);
+		}
+
+		[Fact]
+		public void TheTransitionToolRefusesAFinalSource()
+		{
+			State end = AddState("End", StateKind.Final);
+			State open = AddState("Open");
+
+			DragTransitionTool(end, open);
+
+			Assert.Empty(Transition.GetLinksToSuccessors(end));
+		}
+
+		#endregion
+
+		#region The diagram file
+
+		[Fact]
+		public void AModelAndItsDiagramSaveAndLoadBackWithTheSameShapesAndBounds()
+		{
+			State closed = AddState("Closed");
+			State open = AddState("Open");
+			InTransaction(() => TransitionBuilder.Connect(closed, open));
+			InTransaction(() => ShapeOf<StateShape>(open).AbsoluteBounds = new RectangleD(4.25, 1.5, 2, 1.25));
+			SerializationResult saved = new SerializationResult();
+			LanguageSMSerializationHelper.Instance.SaveModelAndDiagram(saved, machine, modelFile, diagram, modelFile + ".diagram");
+			Assert.False(saved.Failed);
+
+			Store loadedStore = new Store(typeof(LanguageSMDomainModel));
+			SerializationResult loaded = new SerializationResult();
+			StateMachine loadedMachine = LanguageSMSerializationHelper.Instance.LoadModelAndDiagram(loaded, loadedStore, modelFile, modelFile + ".diagram");
+
+			Assert.False(loaded.Failed);
+			Assert.Empty(loaded);
+			LanguageSMDiagram loadedDiagram = ShapeOf<LanguageSMDiagram>(loadedMachine);
+			Assert.Equal(diagram.Id, loadedDiagram.Id);
+			Assert.Equal(
+				diagram.NestedChildShapes.OfType<StateShape>().Select(s => s.Id + " " + s.ModelElement.Id + " " + s.AbsoluteBounds),
+				loadedDiagram.NestedChildShapes.OfType<StateShape>().Select(s => s.Id + " " + s.ModelElement.Id + " " + s.AbsoluteBounds));
+			TransitionConnector connector = loadedDiagram.NestedChildShapes.OfType<TransitionConnector>().Single();
+			Assert.Equal(ShapeOf<TransitionConnector>(Transition.GetLinksToSuccessors(closed).Single()).Id, connector.Id);
+			Assert.Equal("Open", ((State)connector.ToShape.ModelElement).Name);
+		}
+
+		[Fact]
+		public void WithoutADiagramFileTheModelGetsAFreshDiagramShowingAllOfIt()
+		{
+			State closed = AddState("Closed");
+			State open = AddState("Open");
+			InTransaction(() => TransitionBuilder.Connect(closed, open));
+			SerializationResult saved = new SerializationResult();
+			LanguageSMSerializationHelper.Instance.SaveModel(saved, machine, modelFile);
+
+			Store loadedStore = new Store(typeof(LanguageSMDomainModel));
+			StateMachine loadedMachine = LanguageSMSerializationHelper.Instance.LoadModelAndDiagram(new SerializationResult(), loadedStore, modelFile, modelFile + ".diagram");
+
+			LanguageSMDiagram loadedDiagram = ShapeOf<LanguageSMDiagram>(loadedMachine);
+			Assert.Equal(2, loadedDiagram.NestedChildShapes.OfType<StateShape>().Count());
+			Assert.Single(loadedDiagram.NestedChildShapes.OfType<TransitionConnector>());
+		}
+
+		[Fact]
+		public void AShapeOfAnElementTheModelNoLongerHoldsIsDroppedWithAWarning()
+		{
+			State closed = AddState("Closed");
+			State open = AddState("Open");
+			SerializationResult saved = new SerializationResult();
+			LanguageSMSerializationHelper.Instance.SaveModelAndDiagram(saved, machine, modelFile, diagram, modelFile + ".diagram");
+			InTransaction(() => open.Delete());
+			LanguageSMSerializationHelper.Instance.SaveModel(saved, machine, modelFile);
+
+			Store loadedStore = new Store(typeof(LanguageSMDomainModel));
+			SerializationResult loaded = new SerializationResult();
+			StateMachine loadedMachine = LanguageSMSerializationHelper.Instance.LoadModelAndDiagram(loaded, loadedStore, modelFile, modelFile + ".diagram");
+
+			Assert.False(loaded.Failed);
+			Assert.Equal(SerializationMessageKind.Warning, loaded.Single().Kind);
+			Assert.Equal(new[] { closed.Id }, ShapeOf<LanguageSMDiagram>(loadedMachine).NestedChildShapes.Select(s => s.ModelElement.Id).ToArray());
+		}
+
+		#endregion
+	}
+}
