@@ -562,8 +562,9 @@ namespace Microsoft.VisualStudio.Modeling
 
 		/// <summary>
 		/// Resolves every moniker a load placed on a link of the store and sets the link's role
-		/// player to the element found. The monikers no element answers are returned; their
-		/// links keep no player for that role.
+		/// player to the element found; then removes, without rules, every link of the store
+		/// still short of a role player (a reference no element answers, or no target read). The
+		/// monikers no element answers are returned.
 		/// </summary>
 		public static ReadOnlyCollection<Moniker> ResolveMonikers(Store store, IMonikerResolver resolver)
 		{
@@ -578,6 +579,13 @@ namespace Microsoft.VisualStudio.Modeling
 				else
 				{
 					unresolved.Add(moniker);
+				}
+			}
+			foreach (ElementLink link in store.ElementDirectory.FindElements<ElementLink>())
+			{
+				if (link.LinkedElements.Contains(null))
+				{
+					store.TransactionManager.CurrentTransaction.DropIncompleteLink(link);
 				}
 			}
 			return unresolved.AsReadOnly();
@@ -757,6 +765,22 @@ namespace Microsoft.VisualStudio.Modeling
 		public static void SetRolePlayerMoniker(ElementLink link, Guid domainRoleId, Moniker moniker)
 		{
 			moniker.Bind(link, domainRoleId);
+		}
+	}
+
+	/// <summary>
+	/// Links a reader could not complete.
+	/// </summary>
+	public partial class Transaction
+	{
+		/// <summary>
+		/// Removes a link that a reader created but could not give all its role players: it was
+		/// never whole, so no rule or event hears of its removal. Rolling back brings it back.
+		/// </summary>
+		internal void DropIncompleteLink(ElementLink link)
+		{
+			Remove(link);
+			undo.Add(() => Restore(link));
 		}
 	}
 

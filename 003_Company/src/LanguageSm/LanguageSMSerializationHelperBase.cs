@@ -191,8 +191,9 @@ namespace Company.LanguageSM
 		}
 
 		/// <summary>
-		/// Resolves the references of the elements read against all elements of the store, then
-		/// drops the links left without a role player.
+		/// Resolves the references of the elements read against all elements of the store; the
+		/// links left without a role player are dropped, and each reference that named no element
+		/// is reported.
 		/// </summary>
 		private void ResolveReferences(DslModeling::SerializationContext serializationContext, DslModeling::Store store)
 		{
@@ -211,13 +212,6 @@ namespace Company.LanguageSM
 			foreach (DslModeling::Moniker moniker in DslModeling::SerializationUtilities.ResolveMonikers(store, resolver))
 			{
 				LanguageSMSerializationBehaviorSerializationMessages.UnresolvedMoniker(serializationContext, moniker);
-			}
-			foreach (DslModeling::ElementLink link in new List<DslModeling::ElementLink>(store.ElementDirectory.FindElements<DslModeling::ElementLink>()))
-			{
-				if (!link.IsDeleted && link.LinkedElements.Contains(null))
-				{
-					link.Delete();
-				}
 			}
 		}
 

@@ -408,7 +408,7 @@ namespace Company.LanguageSM
 		};
                 // The Id is passed as a property assignment so the link is created with the saved
                 // identity instead of a newly generated one.
-                return new global::Company.LanguageSM.StateHasExitAction(relationshipPartition, roleAssignments, new global::Microsoft.VisualStudio.Modeling.PropertyAssignment(global::Microsoft.VisualStudio.Modeling.ElementFactory.IdPropertyAssignment, id));
+                return new global::Company.LanguageSM.StateHasExitAction(relationshipPartition, roleAssignments, new global::Microsoft.VisualStudio.Modeling.PropertyAssignment[] { new global::Microsoft.VisualStudio.Modeling.PropertyAssignment(global::Microsoft.VisualStudio.Modeling.ElementFactory.IdPropertyAssignment, id) });
             }
             catch (global::System.ArgumentNullException)
             {

@@ -372,7 +372,7 @@ namespace Company.LanguageSM
 				{
 					id = new Guid(elementId);
 				}
-				element = new StateMachineHasOneInitialState(partition, new RoleAssignment[] { RoleAssignment.CreatePlaceholderRoleAssignment(StateMachineHasOneInitialState.StateMachineDomainRoleId),RoleAssignment.CreatePlaceholderRoleAssignment(StateMachineHasOneInitialState.StateDomainRoleId)}, new PropertyAssignment(ElementFactory.IdPropertyAssignment, id));
+				element = new StateMachineHasOneInitialState(partition, new RoleAssignment[] { RoleAssignment.CreatePlaceholderRoleAssignment(StateMachineHasOneInitialState.StateMachineDomainRoleId),RoleAssignment.CreatePlaceholderRoleAssignment(StateMachineHasOneInitialState.StateDomainRoleId)}, new PropertyAssignment[] { new PropertyAssignment(ElementFactory.IdPropertyAssignment, id) });
 			}
 			catch (ArgumentNullException)
 			{
