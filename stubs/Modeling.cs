@@ -2150,6 +2150,8 @@ namespace Microsoft.VisualStudio.Modeling
 		public ModelElement NewRolePlayer { get; private set; }
 		/// <summary>The id of the role whose player changed.</summary>
 		public Guid DomainRoleId { get { return DomainRole.Id; } }
+		/// <summary>The link's relationship.</summary>
+		public DomainRelationshipInfo DomainRelationship { get { return DomainRole.DomainRelationship; } }
 	}
 
 	/// <summary>A link moved within its role player's ordered links.</summary>
@@ -2170,6 +2172,8 @@ namespace Microsoft.VisualStudio.Modeling
 		public ModelElement SourceElement { get; private set; }
 		/// <summary>The role the source element plays.</summary>
 		public DomainRoleInfo SourceDomainRole { get; private set; }
+		/// <summary>The link's relationship.</summary>
+		public DomainRelationshipInfo DomainRelationship { get { return SourceDomainRole.DomainRelationship; } }
 		/// <summary>The opposite role.</summary>
 		public DomainRoleInfo CounterpartDomainRole { get { return SourceDomainRole.OppositeDomainRole; } }
 		/// <summary>The element at the other end of the link that moved.</summary>
