@@ -134,11 +134,7 @@ namespace Company.LanguageSM
 			codeBuffer.AppendLine("{");
 			codeBuffer.AppendLine("	global::Microsoft.VisualStudio.Modeling.Store store = new global::Microsoft.VisualStudio.Modeling.Store(typeof(global::Company.LanguageSM.LanguageSMDomainModel));");
 			codeBuffer.AppendLine("	global::Microsoft.VisualStudio.Modeling.SerializationResult serializationResult = new global::Microsoft.VisualStudio.Modeling.SerializationResult();");
-			codeBuffer.AppendLine("	using (global::Microsoft.VisualStudio.Modeling.Transaction transaction = store.TransactionManager.BeginTransaction(\"Load\", true))");
-			codeBuffer.AppendLine("	{");
-			codeBuffer.AppendLine("		" + field + " = global::Company.LanguageSM.LanguageSMSerializationHelper.Instance.LoadModel(serializationResult, store, " + fileName + ", null, null, null);");
-			codeBuffer.AppendLine("		transaction.Commit();");
-			codeBuffer.AppendLine("	}");
+			codeBuffer.AppendLine("	" + field + " = global::Company.LanguageSM.LanguageSMSerializationHelper.Instance.LoadModel(serializationResult, store, " + fileName + ");");
 			codeBuffer.AppendLine("	foreach (global::Microsoft.VisualStudio.Modeling.SerializationMessage message in serializationResult)");
 			codeBuffer.AppendLine("	{");
 			codeBuffer.AppendLine("		if (message.Kind == global::Microsoft.VisualStudio.Modeling.SerializationMessageKind.Error)");
