@@ -25,6 +25,7 @@ namespace Microsoft.VisualStudio.Shell
 		/// <param name="site">The host's service provider.</param>
 		public void SetSite(IServiceProvider site)
 		{
+			this.Site = site;
 			this.services = new ServiceContainer(site);
 			this.services.AddService(typeof(Package), this);
 			this.Initialize();
@@ -37,6 +38,11 @@ namespace Microsoft.VisualStudio.Shell
 		{
 			this.services.AddService(typeof(IMenuCommandService), new MenuCommandService(this));
 		}
+
+		/// <summary>
+		/// The host's service provider.
+		/// </summary>
+		internal IServiceProvider Site { get; private set; }
 
 		/// <summary>
 		/// The container of the package's own services.
