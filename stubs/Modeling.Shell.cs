@@ -394,13 +394,15 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		}
 
 		/// <summary>
-		/// Paste is shown, and enabled while something was copied and a diagram is open.
+		/// Paste is shown, and enabled while the clipboard holds elements that the model shown by
+		/// the active diagram accepts.
 		/// </summary>
 		/// <param name="command">The Paste command.</param>
 		protected void ProcessOnStatusPasteCommand(MenuCommand command)
 		{
 			command.Visible = true;
-			command.Enabled = clipboard != null && this.CurrentDiagram != null;
+			ModelElement target = this.PasteTarget;
+			command.Enabled = target != null && new ElementOperations(target.Store).CanMerge(target, clipboard);
 		}
 
 		/// <summary>
@@ -418,44 +420,39 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		protected void ProcessOnMenuCopyCommand()
 		{
 			List<ModelElement> elements = this.SelectedModelElements;
-			if (elements.Count == 0)
+			if (elements.Count > 0)
 			{
-				return;
+				clipboard = new ElementOperations(elements[0].Store).Copy(elements);
 			}
-			ElementGroup group = new ElementGroup(elements[0].Store.DefaultPartition);
-			foreach (ModelElement element in elements)
-			{
-				group.AddGraph(element, true);
-			}
-			clipboard = group.CreatePrototype();
 		}
 
 		/// <summary>
-		/// Merges the clipboard into the diagram of the active view.
+		/// Merges the clipboard into the model shown by the active diagram, in one transaction; the
+		/// diagram shows the new elements.
 		/// </summary>
 		protected void ProcessOnMenuPasteCommand()
 		{
-			Diagram diagram = this.CurrentDiagram;
-			if (clipboard == null || diagram == null)
+			ModelElement target = this.PasteTarget;
+			if (target == null || !new ElementOperations(target.Store).CanMerge(target, clipboard))
 			{
 				return;
 			}
-			using (Transaction transaction = diagram.Store.TransactionManager.BeginTransaction("Paste"))
+			using (Transaction transaction = target.Store.TransactionManager.BeginTransaction("Paste"))
 			{
-				diagram.ElementOperations.Merge(diagram, clipboard);
+				new ElementOperations(target.Store).Merge(target, clipboard);
 				transaction.Commit();
 			}
 		}
 
 		/// <summary>
-		/// The diagram of the active view.
+		/// The element the active diagram shows, which pasted elements join.
 		/// </summary>
-		private Diagram CurrentDiagram
+		private ModelElement PasteTarget
 		{
 			get
 			{
 				DiagramDocView view = this.MonitorSelection.CurrentDocumentView as DiagramDocView;
-				return view == null ? null : view.Diagram;
+				return view == null || view.Diagram == null ? null : view.Diagram.Subject;
 			}
 		}
 	}
@@ -739,7 +736,7 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 			{
 				return;
 			}
-			DepthFirstElementWalker walker = new DepthFirstElementWalker(this.CreateElementVisitor(), new EmbeddingVisitorFilter(), true);
+			ElementWalker walker = new ElementWalker(this.CreateElementVisitor(), new EmbeddingFilter());
 			foreach (ModelElement root in this.FindRootElements(this.docData.Store))
 			{
 				walker.DoTraverse(root);
@@ -747,11 +744,43 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		}
 
 		/// <summary>
+		/// Lets a walk go along embedding links only, from the embedding element to the embedded.
+		/// </summary>
+		private sealed class EmbeddingFilter : IElementVisitorFilter
+		{
+			public VisitorFilterResult ShouldVisitRelationship(ElementWalker walker, ModelElement sourceElement, DomainRoleInfo sourceRoleInfo, DomainRelationshipInfo domainRelationshipInfo, ElementLink targetRelationship)
+			{
+				return sourceRoleInfo.IsEmbedding ? VisitorFilterResult.Yes : VisitorFilterResult.DoNotCare;
+			}
+
+			public VisitorFilterResult ShouldVisitRolePlayer(ElementWalker walker, ModelElement sourceElement, ElementLink elementLink, DomainRoleInfo targetDomainRole, ModelElement targetRolePlayer)
+			{
+				return targetDomainRole.IsEmbedded ? VisitorFilterResult.Yes : VisitorFilterResult.DoNotCare;
+			}
+		}
+
+		/// <summary>
+		/// The element that embeds the given one, or null for a root.
+		/// </summary>
+		private static ModelElement FindEmbeddingElement(ModelElement element)
+		{
+			foreach (KeyValuePair<Guid, ElementLink> played in element.AllLinks)
+			{
+				DomainRoleInfo role = element.Store.DomainDataDirectory.GetDomainRole(played.Key);
+				if (role.IsEmbedded)
+				{
+					return played.Value.GetRolePlayer(role.OppositeDomainRole.Id);
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
 		/// Adds the node of an element under the node of the element that embeds it.
 		/// </summary>
 		internal void AddNode(ModelElement element)
 		{
-			ModelElement parent = DomainClassInfo.FindEmbeddingElement(element);
+			ModelElement parent = FindEmbeddingElement(element);
 			TreeNode[] parentNodes = parent == null ? new TreeNode[0] : this.objectModelBrowser.Nodes.Find(parent.Id.ToString(), true);
 			TreeNodeCollection nodes = parentNodes.Length == 0 ? this.objectModelBrowser.Nodes : parentNodes[0].Nodes;
 			DomainClassInfo domainClass = element.GetDomainClass();

@@ -44,7 +44,7 @@ namespace Company.LanguageSM
 		{
 			SerializationResult serializationResult = new SerializationResult();
 			string diagramFileName = fileName + Constants.DefaultDiagramExtension;
-			LanguageSMSerializationHelper.Instance.LoadModelAndDiagram(serializationResult, this.Store, fileName, diagramFileName, null, this.ValidationController);
+			LanguageSMSerializationHelper.Instance.LoadModelAndDiagram(serializationResult, this.Store, fileName, diagramFileName);
 			this.ReportMessages(serializationResult);
 			if (serializationResult.Failed)
 			{
@@ -89,14 +89,14 @@ namespace Company.LanguageSM
 
 		#region Helper methods
 		/// <summary>
-		/// Puts each serialization message on the error list, with the place it is about.
+		/// Puts each serialization message on the error list, as a compiler would print it.
 		/// </summary>
 		/// <param name="serializationResult">The messages of a load or save.</param>
 		private void ReportMessages(SerializationResult serializationResult)
 		{
 			foreach (SerializationMessage message in serializationResult)
 			{
-				this.ErrorList.Add(string.Format(CultureInfo.CurrentCulture, "{0}: {1}({2},{3}): {4}", message.Kind, message.Location, message.Line, message.Column, message.Message));
+				this.ErrorList.Add(message.ToString());
 			}
 		}
 		#endregion
