@@ -302,7 +302,7 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 						continue;
 					}
 					PresentationElement shape = selected as PresentationElement;
-					ModelElement element = shape != null ? shape.Subject : selected as ModelElement;
+					ModelElement element = shape != null ? PresentationViewsSubject.GetSubject(shape) : selected as ModelElement;
 					if (element != null && !elements.Contains(element))
 					{
 						elements.Add(element);
@@ -452,7 +452,7 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 			get
 			{
 				DiagramDocView view = this.MonitorSelection.CurrentDocumentView as DiagramDocView;
-				return view == null || view.Diagram == null ? null : view.Diagram.Subject;
+				return view == null || view.Diagram == null ? null : PresentationViewsSubject.GetSubject(view.Diagram);
 			}
 		}
 	}
@@ -1004,6 +1004,11 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		public Diagram Diagram { get; protected set; }
 
 		/// <summary>
+		/// The control showing the diagram, created when the view is first shown.
+		/// </summary>
+		public DiagramView DiagramView { get; private set; }
+
+		/// <summary>
 		/// Finds the diagram to show in the document.
 		/// </summary>
 		/// <returns>Whether the view has a diagram.</returns>
@@ -1017,6 +1022,12 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 			if (this.Diagram == null && !this.LoadView())
 			{
 				throw new InvalidOperationException("The document has no diagram to show.");
+			}
+			if (this.DiagramView == null)
+			{
+				// The control reaches the host's toolbox through this view's services.
+				this.DiagramView = new DiagramView(this);
+				this.DiagramView.Diagram = this.Diagram;
 			}
 			this.MonitorSelection.CurrentDocument = this.docData;
 			this.MonitorSelection.CurrentDocumentView = this;

@@ -3,7 +3,6 @@ using Microsoft.VisualStudio.Modeling.Shell;
 using Microsoft.VisualStudio.Modeling.Validation;
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 namespace Company.LanguageSM
 {
 	#region LanguageSMDocData class
@@ -48,8 +47,8 @@ namespace Company.LanguageSM
 			this.ReportMessages(serializationResult);
 			if (serializationResult.Failed)
 			{
-				// The error list already tells why; the document is not opened.
-				throw new InvalidOperationException(string.Format(CultureInfo.CurrentCulture, "{0} could not be loaded.", fileName));
+				// The document is not opened; the user is told why.
+				throw new InvalidOperationException(string.Join(Environment.NewLine, this.ErrorList));
 			}
 
 			// The diagram rules stay off while the diagram is read, so that the loaded shapes are

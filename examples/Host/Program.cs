@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.IO;
 using System.Reflection;
+using System.Drawing.Design;
 using System.Windows.Forms;
 using Company.LanguageSM;
 using Microsoft.VisualStudio.Modeling;
@@ -33,6 +34,7 @@ gestures:
   save                 save the model and its diagram";
 
 		private static ServiceContainer shell;
+		private static Toolbox toolbox;
 		private static DiagramDocView view;
 
 		private static int Main(string[] args)
@@ -45,6 +47,8 @@ gestures:
 
 			// The shell's services are the package's site; editor factories register there.
 			shell = new ServiceContainer();
+			toolbox = new Toolbox();
+			shell.AddService(typeof(IToolboxService), toolbox);
 			Type packageType = FindPackageType(Assembly.Load("Company.LanguageSM.DslPackage"));
 			Package package = (Package)Activator.CreateInstance(packageType);
 			package.SetSite(shell);
@@ -101,7 +105,7 @@ gestures:
 				else if (gesture.StartsWith("connect:", StringComparison.Ordinal))
 				{
 					string[] names = gesture.Substring("connect:".Length).Split(':');
-					Connect(names[0], names[1]);
+					Connect(package, names[0], names[1]);
 				}
 				else if (gesture.StartsWith("set:", StringComparison.Ordinal))
 				{
@@ -225,36 +229,60 @@ gestures:
 		}
 
 		/// <summary>
-		/// Drops the State toolbox item on the diagram: its prototype is merged into the diagram.
+		/// Drops the State toolbox item on the diagram: its prototype is merged into the model the
+		/// diagram shows, and the diagram's rules add the shape.
 		/// </summary>
 		private static void DropState(Package package)
 		{
-			// Mono's ToolboxItemContainer, which the package's GetToolboxItemData fills, is not
-			// implemented, so the item is taken from the toolbox helper the package uses, the way
-			// the helper itself does: in a transaction that is rolled back once the prototype is made.
-			Store store = view.DocData.Store;
-			LanguageSMToolboxHelper toolboxHelper = new LanguageSMToolboxHelper(package);
-			ModelingToolboxItem item;
-			using (Transaction transaction = store.TransactionManager.BeginTransaction("CreateToolboxItems"))
+			ElementGroupPrototype prototype = GetToolboxItem(package, "Company.LanguageSM.StateToolboxItem").Prototype;
+			ModelElement target = PresentationViewsSubject.GetSubject(view.Diagram);
+			ElementOperations operations = new ElementOperations(target.Store);
+			using (Transaction transaction = target.Store.TransactionManager.BeginTransaction("Drop State"))
 			{
-				item = toolboxHelper.GetToolboxItem("Company.LanguageSM.StateToolboxItem", store);
-			}
-			using (Transaction transaction = store.TransactionManager.BeginTransaction("Drop " + item.DisplayName))
-			{
-				view.Diagram.ElementOperations.Merge(view.Diagram, item.Prototype);
+				operations.Merge(target, prototype);
 				transaction.Commit();
 			}
 			PrintModel();
 		}
 
 		/// <summary>
-		/// Uses the Transition tool from one state's shape to another's.
+		/// Uses the Transition tool from one state's shape to another's: the tool is picked on the
+		/// toolbox, the mouse enters the diagram, goes down on the source and up on the target.
 		/// </summary>
-		private static void Connect(string source, string target)
+		private static void Connect(Package package, string source, string target)
 		{
-			ShapeElement sourceShape = (ShapeElement)PresentationViewsSubject.GetPresentation(FindElement(source))[0];
-			ShapeElement targetShape = (ShapeElement)PresentationViewsSubject.GetPresentation(FindElement(target))[0];
-			throw new NotImplementedException();
+			toolbox.SetSelectedToolboxItem(GetToolboxItem(package, "Company.LanguageSM.TansitionToolboxItem"));
+			DiagramClientView clientView = view.DiagramView.DiagramClientView;
+			PointD sourcePoint = Center(source);
+			view.Diagram.OnViewMouseEnter(new DiagramPointEventArgs(clientView, sourcePoint));
+			MouseAction action = clientView.ActiveMouseAction;
+			action.MouseDown(new DiagramMouseEventArgs(clientView, sourcePoint));
+			action.MouseUp(new DiagramMouseEventArgs(clientView, Center(target)));
+			PrintModel();
+		}
+
+		/// <summary>
+		/// A toolbox item as the package's toolbox helper makes it.
+		/// </summary>
+		private static ModelingToolboxItem GetToolboxItem(Package package, string itemId)
+		{
+			// Mono's ToolboxItemContainer, in which the package's GetToolboxItemData hands items
+			// over, is not implemented, so the item is taken from the toolbox helper the way the
+			// helper makes it: in a transaction that is rolled back once the item is made.
+			Store store = view.DocData.Store;
+			using (Transaction transaction = store.TransactionManager.BeginTransaction("CreateToolboxItems"))
+			{
+				return new LanguageSMToolboxHelper(package).GetToolboxItem(itemId, store);
+			}
+		}
+
+		/// <summary>
+		/// The middle of the shape of the named state.
+		/// </summary>
+		private static PointD Center(string name)
+		{
+			RectangleD bounds = ((NodeShape)PresentationViewsSubject.GetPresentation(FindElement(name))[0]).AbsoluteBounds;
+			return new PointD(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2);
 		}
 
 		/// <summary>
