@@ -379,9 +379,17 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		/// <summary>
 		/// The element this presentation shows (null when it shows none).
 		/// </summary>
-		public global::Microsoft.VisualStudio.Modeling.ModelElement ModelElement
+		public global::Microsoft.VisualStudio.Modeling.ModelElement Subject
 		{
 			get { return PresentationViewsSubject.GetSubject(this); }
+		}
+
+		/// <summary>
+		/// The element this presentation shows: its Subject.
+		/// </summary>
+		public global::Microsoft.VisualStudio.Modeling.ModelElement ModelElement
+		{
+			get { return this.Subject; }
 		}
 	}
 
