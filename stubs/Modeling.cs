@@ -2268,6 +2268,12 @@ namespace Microsoft.VisualStudio.Modeling
 	/// </summary>
 	public partial interface IElementVisitor
 	{
+		/// <summary>Called before a walk starts.</summary>
+		void StartTraverse(ElementWalker walker);
+
+		/// <summary>Called after a walk ended.</summary>
+		void EndTraverse(ElementWalker walker);
+
 		/// <summary>Called once for each element reached; false ends the walk.</summary>
 		bool Visit(ElementWalker walker, ModelElement element);
 	}
@@ -2357,12 +2363,21 @@ namespace Microsoft.VisualStudio.Modeling
 		private readonly IElementVisitorFilter filter;
 		private readonly HashSet<ModelElement> visited = new HashSet<ModelElement>();
 
-		/// <summary>A walker with its visitor and filter.</summary>
+		/// <summary>A walker with its visitor and filter; the visitor is shown links too.</summary>
 		public ElementWalker(IElementVisitor visitor, IElementVisitorFilter filter)
+			: this(visitor, filter, true)
+		{
+		}
+
+		/// <summary>A walker with its visitor and filter; whether the visitor is shown links too.</summary>
+		protected ElementWalker(IElementVisitor visitor, IElementVisitorFilter filter, bool includeLinks)
 		{
 			this.visitor = visitor;
 			this.filter = filter;
+			this.includeLinks = includeLinks;
 		}
+
+		private readonly bool includeLinks;
 
 		/// <summary>The elements reached by the last walk, in the order reached.</summary>
 		public IList<ModelElement> Visited { get { return visitedOrder.AsReadOnly(); } }
@@ -2379,17 +2394,19 @@ namespace Microsoft.VisualStudio.Modeling
 		{
 			visited.Clear();
 			visitedOrder.Clear();
+			if (visitor != null) visitor.StartTraverse(this);
 			foreach (ModelElement element in elements)
 			{
-				if (!Walk(element)) return;
+				if (!Walk(element)) break;
 			}
+			if (visitor != null) visitor.EndTraverse(this);
 		}
 
 		private bool Walk(ModelElement element)
 		{
 			if (!visited.Add(element)) return true;
 			visitedOrder.Add(element);
-			if (visitor != null && !visitor.Visit(this, element)) return false;
+			if (visitor != null && (includeLinks || !(element is ElementLink)) && !visitor.Visit(this, element)) return false;
 			DomainDataDirectory directory = element.Store.DomainDataDirectory;
 			foreach (KeyValuePair<Guid, ElementLink> played in element.AllLinks)
 			{
@@ -2405,6 +2422,36 @@ namespace Microsoft.VisualStudio.Modeling
 				}
 			}
 			return true;
+		}
+	}
+
+	/// <summary>
+	/// The element walker that goes down each branch before the next.
+	/// </summary>
+	public partial class DepthFirstElementWalker : ElementWalker
+	{
+		/// <summary>A walker with its visitor and filter; whether the visitor is shown links too.</summary>
+		public DepthFirstElementWalker(IElementVisitor visitor, IElementVisitorFilter filter, bool includeLinks)
+			: base(visitor, filter, includeLinks)
+		{
+		}
+	}
+
+	/// <summary>
+	/// Walks from an element down its embedding links to the elements it embeds, at any depth.
+	/// </summary>
+	public partial class EmbeddingVisitorFilter : IElementVisitorFilter
+	{
+		/// <summary>Yes for the links in which the source element embeds another.</summary>
+		public VisitorFilterResult ShouldVisitRelationship(ElementWalker walker, ModelElement sourceElement, DomainRoleInfo sourceRoleInfo, DomainRelationshipInfo domainRelationshipInfo, ElementLink targetRelationship)
+		{
+			return sourceRoleInfo.IsEmbedding ? VisitorFilterResult.Yes : VisitorFilterResult.DoNotCare;
+		}
+
+		/// <summary>Yes for the embedded element.</summary>
+		public VisitorFilterResult ShouldVisitRolePlayer(ElementWalker walker, ModelElement sourceElement, ElementLink elementLink, DomainRoleInfo targetDomainRole, ModelElement targetRolePlayer)
+		{
+			return targetDomainRole.IsEmbedded ? VisitorFilterResult.Yes : VisitorFilterResult.DoNotCare;
 		}
 	}
 
