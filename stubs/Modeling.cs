@@ -1377,10 +1377,24 @@ namespace Microsoft.VisualStudio.Modeling
 			if (roleAssignments == null) throw new ArgumentNullException("roleAssignments");
 			foreach (RoleAssignment assignment in roleAssignments)
 			{
-				if (assignment.RolePlayer == null) throw new ArgumentNullException("roleAssignments", "A role player is null.");
-				rolePlayers[assignment.DomainRoleId] = assignment.RolePlayer;
+				if (assignment.RolePlayer != null)
+				{
+					rolePlayers[assignment.DomainRoleId] = assignment.RolePlayer;
+				}
+				else if (!assignment.IsPlaceholder && assignment.RolePlayerMoniker == null)
+				{
+					throw new ArgumentNullException("roleAssignments", "A role player is null.");
+				}
 			}
 			this.Store.TransactionManager.CurrentTransaction.ElementAdded(this);
+			// A player given by moniker is set once the file is read and the moniker resolved.
+			foreach (RoleAssignment assignment in roleAssignments)
+			{
+				if (assignment.RolePlayerMoniker != null)
+				{
+					DomainRoleInfo.SetRolePlayerMoniker(this, assignment.DomainRoleId, assignment.RolePlayerMoniker);
+				}
+			}
 		}
 
 		/// <summary>The role players, source first.</summary>
@@ -1430,6 +1444,12 @@ namespace Microsoft.VisualStudio.Modeling
 		internal void ReplaceRolePlayer(Guid roleId, ModelElement oldRolePlayer, ModelElement newRolePlayer)
 		{
 			if (oldRolePlayer != null) oldRolePlayer.LinkList(roleId).Remove(this);
+			if (newRolePlayer == null)
+			{
+				// Undoing the setting of a player the link was created without.
+				rolePlayers.Remove(roleId);
+				return;
+			}
 			rolePlayers[roleId] = newRolePlayer;
 			newRolePlayer.LinkList(roleId).Add(this);
 		}
