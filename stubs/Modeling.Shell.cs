@@ -782,8 +782,9 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 			ModelElement parent = FindEmbeddingElement(element);
 			TreeNode[] parentNodes = parent == null ? new TreeNode[0] : this.objectModelBrowser.Nodes.Find(parent.Id.ToString(), true);
 			TreeNodeCollection nodes = parentNodes.Length == 0 ? this.objectModelBrowser.Nodes : parentNodes[0].Nodes;
+			// A node shows the element's name and class; an element without a name shows its class.
 			DomainClassInfo domainClass = element.GetDomainClass();
-			string name = SerializationUtilities.GetElementName(element);
+			string name = domainClass.NameDomainProperty == null ? null : (string)domainClass.NameDomainProperty.GetValue(element);
 			TreeNode node = nodes.Add(element.Id.ToString(), string.IsNullOrEmpty(name) ? domainClass.DisplayName : name + " (" + domainClass.DisplayName + ")");
 			node.Tag = element;
 			for (DomainClassInfo current = domainClass; current != null; current = current.BaseDomainClass)

@@ -27,7 +27,7 @@ namespace HostExample
 @"usage: HostExample FILE.sm [GESTURE...]
 gestures:
   validate-model | validate | view-explorer | cut | copy | paste | delete   menu commands
-  select:NAME          select the shape of a state, NAME1->NAME2 a transition, nothing the diagram
+  select:NAME          select the shape of a state (NAME1->NAME2: of a transition; no NAME: nothing)
   drop-state           drop the State toolbox item on the diagram
   connect:NAME1:NAME2  the Transition tool from one state to another
   set:NAME.PROPERTY=VALUE  set a domain property as the Properties window does
@@ -219,13 +219,19 @@ gestures:
 
 		#region Gestures on the diagram and the Properties window
 		/// <summary>
-		/// Selects the shape of the named element on the diagram, or the diagram itself.
+		/// Selects the shape of the named element on the diagram, or nothing.
 		/// </summary>
 		private static void Select(string name)
 		{
-			object selected = name.Length == 0 ? (object)view.Diagram : PresentationViewsSubject.GetPresentation(FindElement(name))[0];
+			if (name.Length == 0)
+			{
+				view.SetSelectedComponents(new object[0]);
+				Console.WriteLine("selected nothing");
+				return;
+			}
+			object selected = PresentationViewsSubject.GetPresentation(FindElement(name))[0];
 			view.SetSelectedComponents(new object[] { selected });
-			Console.WriteLine("selected {0}", selected);
+			Console.WriteLine("selected the shape of {0}", name);
 		}
 
 		/// <summary>
