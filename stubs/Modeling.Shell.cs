@@ -728,7 +728,7 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		/// <summary>
 		/// Fills the tree: each root element, walked along its embeddings by the element visitor.
 		/// </summary>
-		public void RefreshBrowser()
+		private void RefreshBrowser()
 		{
 			this.objectModelBrowser.Nodes.Clear();
 			if (this.docData == null || this.docData.Store == null)

@@ -27,10 +27,10 @@ namespace HostExample
 @"usage: HostExample FILE.sm [GESTURE...]
 gestures:
   validate-model | validate | view-explorer | cut | copy | paste | delete   menu commands
-  select:NAME          select the shape of a state (NAME1->NAME2: of a transition; no NAME: nothing)
+  select:NAME          select the shape of a state (NAME1:NAME2: of a transition; no NAME: nothing)
   drop-state           drop the State toolbox item on the diagram
   connect:NAME1:NAME2  the Transition tool from one state to another
-  set:NAME.PROPERTY=VALUE  set a domain property as the Properties window does
+  set:NAME.PROPERTY=VALUE  set a domain property as the Properties window does (NAME as for select)
   save                 save the model and its diagram";
 
 		private static ServiceContainer shell;
@@ -75,6 +75,7 @@ gestures:
 			}
 			catch (InvalidOperationException e)
 			{
+				Console.WriteLine("could not open {0}:", fileName);
 				Console.WriteLine(e.Message);
 				return 1;
 			}
@@ -83,6 +84,22 @@ gestures:
 			PrintErrorList();
 			PrintModel();
 
+			try
+			{
+				return Perform(args, package, packageType);
+			}
+			catch (ArgumentException e)
+			{
+				Console.Error.WriteLine(e.Message);
+				return 2;
+			}
+		}
+
+		/// <summary>
+		/// Performs the gestures named after the file, in order.
+		/// </summary>
+		private static int Perform(string[] args, Package package, Type packageType)
+		{
 			IMenuCommandService menuCommandService = (IMenuCommandService)package.GetService(typeof(IMenuCommandService));
 			for (int i = 1; i < args.Length; i++)
 			{
@@ -307,14 +324,14 @@ gestures:
 		}
 
 		/// <summary>
-		/// The state machine or state of the given name, or the transition NAME1->NAME2.
+		/// The state machine or state of the given name, or the transition NAME1:NAME2.
 		/// </summary>
 		private static ModelElement FindElement(string name)
 		{
-			int arrow = name.IndexOf("->", StringComparison.Ordinal);
-			if (arrow >= 0)
+			int colon = name.IndexOf(':');
+			if (colon >= 0)
 			{
-				return Transition.GetLink((State)FindElement(name.Substring(0, arrow)), (State)FindElement(name.Substring(arrow + 2)));
+				return Transition.GetLink((State)FindElement(name.Substring(0, colon)), (State)FindElement(name.Substring(colon + 1)));
 			}
 			foreach (ModelElement element in view.DocData.Store.ElementDirectory.AllElements)
 			{
