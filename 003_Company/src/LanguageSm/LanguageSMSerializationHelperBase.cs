@@ -16,9 +16,10 @@ namespace Company.LanguageSM
 	public abstract partial class LanguageSMSerializationHelperBase
 	{
 		/// <summary>
-		/// The serializer directory of each store set up by InitializeSerialization.
+		/// The serializer directory of each store set up by InitializeSerialization; shared by all
+		/// helper instances, so a store set up through one is served by any other.
 		/// </summary>
-		private readonly ConditionalWeakTable<DslModeling::Store, DslModeling::DomainXmlSerializerDirectory> directories = new ConditionalWeakTable<DslModeling::Store, DslModeling::DomainXmlSerializerDirectory>();
+		private static readonly ConditionalWeakTable<DslModeling::Store, DslModeling::DomainXmlSerializerDirectory> directories = new ConditionalWeakTable<DslModeling::Store, DslModeling::DomainXmlSerializerDirectory>();
 
 		#region Serialization setup
 		/// <summary>
@@ -28,7 +29,7 @@ namespace Company.LanguageSM
 		/// <param name="store">The store the domain model was loaded in.</param>
 		public virtual void InitializeSerialization(DslModeling::Store store)
 		{
-			this.directories.GetValue(store, delegate
+			directories.GetValue(store, delegate
 			{
 				DslModeling::DomainXmlSerializerDirectory directory = new DslModeling::DomainXmlSerializerDirectory();
 				directory.AddBehavior(new LanguageSMSerializationBehavior());
@@ -42,7 +43,7 @@ namespace Company.LanguageSM
 		protected DslModeling::DomainXmlSerializerDirectory GetDirectory(DslModeling::Store store)
 		{
 			DslModeling::DomainXmlSerializerDirectory directory;
-			this.directories.TryGetValue(store, out directory);
+			directories.TryGetValue(store, out directory);
 			return directory;
 		}
 
