@@ -597,8 +597,7 @@ namespace Microsoft.VisualStudio.Modeling
 	#region Monikers
 
 	/// <summary>
-	/// What a moniker names: a string, the class of the element it names and the relationship
-	/// the reference belongs to.
+	/// What a moniker names: a string and the class of the element it names.
 	/// </summary>
 	public class MonikerKey
 	{
@@ -612,9 +611,7 @@ namespace Microsoft.VisualStudio.Modeling
 		public MonikerKey(string moniker, Guid relationshipDomainClassId, Guid domainClassId, Store store)
 		{
 			this.MonikerString = moniker;
-			this.RelationshipDomainClassId = relationshipDomainClassId;
 			this.DomainClassId = domainClassId;
-			this.Store = store;
 		}
 
 		/// <summary>
@@ -623,19 +620,9 @@ namespace Microsoft.VisualStudio.Modeling
 		public string MonikerString { get; private set; }
 
 		/// <summary>
-		/// The relationship of the reference.
-		/// </summary>
-		public Guid RelationshipDomainClassId { get; private set; }
-
-		/// <summary>
 		/// The class (or base class) of the element named.
 		/// </summary>
 		public Guid DomainClassId { get; private set; }
-
-		/// <summary>
-		/// The store the element is looked for in.
-		/// </summary>
-		public Store Store { get; private set; }
 	}
 
 	/// <summary>
@@ -735,12 +722,12 @@ namespace Microsoft.VisualStudio.Modeling
 		/// <summary>
 		/// The moniker naming the role player, or null.
 		/// </summary>
-		public Moniker RolePlayerMoniker { get; private set; }
+		internal Moniker RolePlayerMoniker { get; private set; }
 
 		/// <summary>
 		/// True for a role the link is created without; a reader sets its player afterwards.
 		/// </summary>
-		public bool IsPlaceholder { get; private set; }
+		internal bool IsPlaceholder { get; private set; }
 
 		/// <summary>
 		/// Leaves the role without a player as the link is created; a reader sets it afterwards.
