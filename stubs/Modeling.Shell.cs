@@ -735,26 +735,10 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 			{
 				return;
 			}
-			ElementWalker walker = new ElementWalker(this.CreateElementVisitor(), new EmbeddingFilter());
+			DepthFirstElementWalker walker = new DepthFirstElementWalker(this.CreateElementVisitor(), new EmbeddingVisitorFilter(), false);
 			foreach (ModelElement root in this.FindRootElements(this.docData.Store))
 			{
 				walker.DoTraverse(root);
-			}
-		}
-
-		/// <summary>
-		/// Lets a walk go along embedding links only, from the embedding element to the embedded.
-		/// </summary>
-		private sealed class EmbeddingFilter : IElementVisitorFilter
-		{
-			public VisitorFilterResult ShouldVisitRelationship(ElementWalker walker, ModelElement sourceElement, DomainRoleInfo sourceRoleInfo, DomainRelationshipInfo domainRelationshipInfo, ElementLink targetRelationship)
-			{
-				return sourceRoleInfo.IsEmbedding ? VisitorFilterResult.Yes : VisitorFilterResult.DoNotCare;
-			}
-
-			public VisitorFilterResult ShouldVisitRolePlayer(ElementWalker walker, ModelElement sourceElement, ElementLink elementLink, DomainRoleInfo targetDomainRole, ModelElement targetRolePlayer)
-			{
-				return targetDomainRole.IsEmbedded ? VisitorFilterResult.Yes : VisitorFilterResult.DoNotCare;
 			}
 		}
 
@@ -848,17 +832,14 @@ namespace Microsoft.VisualStudio.Modeling.Shell
 		}
 
 		/// <summary>
-		/// Adds the node of an element; links get none.
+		/// Adds the node of an element.
 		/// </summary>
 		/// <param name="walker">The walker.</param>
 		/// <param name="element">The element walked.</param>
 		/// <returns>True: the walk goes on.</returns>
 		public bool Visit(ElementWalker walker, ModelElement element)
 		{
-			if (!(element is ElementLink))
-			{
-				this.treeContainer.AddNode(element);
-			}
+			this.treeContainer.AddNode(element);
 			return true;
 		}
 	}

@@ -242,8 +242,9 @@ namespace LanguageSM.Tests
 		}
 
 		[Fact]
-		public void ViewExplorerShowsTheMachineItsStatesAndTheirActions()
+		public void ViewExplorerShowsTheMachineItsStatesAndTheirActionsOnceAModelIsOpen()
 		{
+			Assert.False(Invoke(ViewExplorerCommand));
 			DiagramDocView view = Open(Sample());
 
 			Assert.True(Invoke(ViewExplorerCommand));
