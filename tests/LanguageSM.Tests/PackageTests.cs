@@ -205,8 +205,12 @@ namespace LanguageSM.Tests
 		}
 
 		[Fact]
-		public void OpeningABrokenFileReportsWhyAndOpensNothing()
+		public void OpeningReportsLoadWarningsAndRefusesAFileWithErrors()
 		{
+			DiagramDocView view = Open(Sample("name=\"Unlocked\" kind=\"Normal\"", "name=\"Unlocked\" kind=\"Sideways\""));
+			Assert.Contains("warning", view.DocData.ErrorList.Single());
+			Assert.Equal(3, view.DocData.Store.ElementDirectory.FindElements<State>().Count);
+
 			ModelingEditorFactory factory = Factory;
 			string fileName = Sample("</stateMachine>", "");
 			InvalidOperationException exception = Assert.Throws<InvalidOperationException>(() => factory.CreateEditorInstance(fileName));
