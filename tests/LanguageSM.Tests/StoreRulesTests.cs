@@ -4,6 +4,10 @@ using Company.LanguageSM;
 using Microsoft.VisualStudio.Modeling;
 using Xunit;
 
+// Visual Studio runs the designer on one thread, and the domain model builds its element maps
+// unlocked on first use: the test classes run one after another, as the program does.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace LanguageSM.Tests
 {
 	/// <summary>
