@@ -1377,10 +1377,24 @@ namespace Microsoft.VisualStudio.Modeling
 			if (roleAssignments == null) throw new ArgumentNullException("roleAssignments");
 			foreach (RoleAssignment assignment in roleAssignments)
 			{
-				if (assignment.RolePlayer == null) throw new ArgumentNullException("roleAssignments", "A role player is null.");
-				rolePlayers[assignment.DomainRoleId] = assignment.RolePlayer;
+				if (assignment.RolePlayer != null)
+				{
+					rolePlayers[assignment.DomainRoleId] = assignment.RolePlayer;
+				}
+				else if (!assignment.IsPlaceholder && assignment.RolePlayerMoniker == null)
+				{
+					throw new ArgumentNullException("roleAssignments", "A role player is null.");
+				}
 			}
 			this.Store.TransactionManager.CurrentTransaction.ElementAdded(this);
+			// A player given by moniker is set once the file is read and the moniker resolved.
+			foreach (RoleAssignment assignment in roleAssignments)
+			{
+				if (assignment.RolePlayerMoniker != null)
+				{
+					DomainRoleInfo.SetRolePlayerMoniker(this, assignment.DomainRoleId, assignment.RolePlayerMoniker);
+				}
+			}
 		}
 
 		/// <summary>The role players, source first.</summary>
@@ -1430,6 +1444,12 @@ namespace Microsoft.VisualStudio.Modeling
 		internal void ReplaceRolePlayer(Guid roleId, ModelElement oldRolePlayer, ModelElement newRolePlayer)
 		{
 			if (oldRolePlayer != null) oldRolePlayer.LinkList(roleId).Remove(this);
+			if (newRolePlayer == null)
+			{
+				// Undoing the setting of a player the link was created without.
+				rolePlayers.Remove(roleId);
+				return;
+			}
 			rolePlayers[roleId] = newRolePlayer;
 			newRolePlayer.LinkList(roleId).Add(this);
 		}
@@ -2268,6 +2288,12 @@ namespace Microsoft.VisualStudio.Modeling
 	/// </summary>
 	public partial interface IElementVisitor
 	{
+		/// <summary>Called before a walk starts.</summary>
+		void StartTraverse(ElementWalker walker);
+
+		/// <summary>Called after a walk ended.</summary>
+		void EndTraverse(ElementWalker walker);
+
 		/// <summary>Called once for each element reached; false ends the walk.</summary>
 		bool Visit(ElementWalker walker, ModelElement element);
 	}
@@ -2357,12 +2383,21 @@ namespace Microsoft.VisualStudio.Modeling
 		private readonly IElementVisitorFilter filter;
 		private readonly HashSet<ModelElement> visited = new HashSet<ModelElement>();
 
-		/// <summary>A walker with its visitor and filter.</summary>
+		/// <summary>A walker with its visitor and filter; the visitor is shown links too.</summary>
 		public ElementWalker(IElementVisitor visitor, IElementVisitorFilter filter)
+			: this(visitor, filter, true)
+		{
+		}
+
+		/// <summary>A walker with its visitor and filter; whether the visitor is shown links too.</summary>
+		protected ElementWalker(IElementVisitor visitor, IElementVisitorFilter filter, bool includeLinks)
 		{
 			this.visitor = visitor;
 			this.filter = filter;
+			this.includeLinks = includeLinks;
 		}
+
+		private readonly bool includeLinks;
 
 		/// <summary>The elements reached by the last walk, in the order reached.</summary>
 		public IList<ModelElement> Visited { get { return visitedOrder.AsReadOnly(); } }
@@ -2379,17 +2414,19 @@ namespace Microsoft.VisualStudio.Modeling
 		{
 			visited.Clear();
 			visitedOrder.Clear();
+			if (visitor != null) visitor.StartTraverse(this);
 			foreach (ModelElement element in elements)
 			{
-				if (!Walk(element)) return;
+				if (!Walk(element)) break;
 			}
+			if (visitor != null) visitor.EndTraverse(this);
 		}
 
 		private bool Walk(ModelElement element)
 		{
 			if (!visited.Add(element)) return true;
 			visitedOrder.Add(element);
-			if (visitor != null && !visitor.Visit(this, element)) return false;
+			if (visitor != null && (includeLinks || !(element is ElementLink)) && !visitor.Visit(this, element)) return false;
 			DomainDataDirectory directory = element.Store.DomainDataDirectory;
 			foreach (KeyValuePair<Guid, ElementLink> played in element.AllLinks)
 			{
@@ -2405,6 +2442,36 @@ namespace Microsoft.VisualStudio.Modeling
 				}
 			}
 			return true;
+		}
+	}
+
+	/// <summary>
+	/// The element walker that goes down each branch before the next.
+	/// </summary>
+	public partial class DepthFirstElementWalker : ElementWalker
+	{
+		/// <summary>A walker with its visitor and filter; whether the visitor is shown links too.</summary>
+		public DepthFirstElementWalker(IElementVisitor visitor, IElementVisitorFilter filter, bool includeLinks)
+			: base(visitor, filter, includeLinks)
+		{
+		}
+	}
+
+	/// <summary>
+	/// Walks from an element down its embedding links to the elements it embeds, at any depth.
+	/// </summary>
+	public partial class EmbeddingVisitorFilter : IElementVisitorFilter
+	{
+		/// <summary>Yes for the links in which the source element embeds another.</summary>
+		public VisitorFilterResult ShouldVisitRelationship(ElementWalker walker, ModelElement sourceElement, DomainRoleInfo sourceRoleInfo, DomainRelationshipInfo domainRelationshipInfo, ElementLink targetRelationship)
+		{
+			return sourceRoleInfo.IsEmbedding ? VisitorFilterResult.Yes : VisitorFilterResult.DoNotCare;
+		}
+
+		/// <summary>Yes for the embedded element.</summary>
+		public VisitorFilterResult ShouldVisitRolePlayer(ElementWalker walker, ModelElement sourceElement, ElementLink elementLink, DomainRoleInfo targetDomainRole, ModelElement targetRolePlayer)
+		{
+			return targetDomainRole.IsEmbedded ? VisitorFilterResult.Yes : VisitorFilterResult.DoNotCare;
 		}
 	}
 
