@@ -42,6 +42,9 @@ namespace Company.LanguageSM
 					new DslModeling::DomainXmlSerializerDirectoryEntry(StateHasEntryAction.DomainClassId, typeof(StateHasEntryActionSerializer)),
 					new DslModeling::DomainXmlSerializerDirectoryEntry(StateHasExitAction.DomainClassId, typeof(StateHasExitActionSerializer)),
 					new DslModeling::DomainXmlSerializerDirectoryEntry(StateMachineHasOneInitialState.DomainClassId, typeof(StateMachineHasOneInitialStateSerializer)),
+					new DslModeling::DomainXmlSerializerDirectoryEntry(LanguageSMDiagram.DomainClassId, typeof(LanguageSMDiagramSerializer)),
+					new DslModeling::DomainXmlSerializerDirectoryEntry(StateShape.DomainClassId, typeof(StateShapeSerializer)),
+					new DslModeling::DomainXmlSerializerDirectoryEntry(TransitionConnector.DomainClassId, typeof(TransitionConnectorSerializer)),
 				};
 		}
 	}

@@ -24,7 +24,6 @@ namespace Company.LanguageSM
 		/// <returns>The model's StateMachine, shown by the diagram; null when the result has failed.</returns>
 		public virtual StateMachine LoadModelAndDiagram(DslModeling::SerializationResult serializationResult, DslModeling::Store store, string modelFileName, string diagramFileName)
 		{
-			this.AddDiagramSerializers(store);
 			StateMachine modelRoot = this.LoadModel(serializationResult, store, modelFileName);
 			if (modelRoot == null)
 			{
@@ -78,56 +77,13 @@ namespace Company.LanguageSM
 		/// <param name="diagramFileName">The diagram file.</param>
 		public virtual void SaveModelAndDiagram(DslModeling::SerializationResult serializationResult, StateMachine modelRoot, string modelFileName, LanguageSMDiagram diagram, string diagramFileName)
 		{
-			this.AddDiagramSerializers(modelRoot.Store);
 			this.SaveModel(serializationResult, modelRoot, modelFileName);
 			if (!serializationResult.Failed)
 			{
 				this.SaveFile(serializationResult, diagram, diagramFileName);
 			}
 		}
-
-		/// <summary>
-		/// Adds the diagram's serializers to the store's serializer directory, once.
-		/// </summary>
-		private void AddDiagramSerializers(DslModeling::Store store)
-		{
-			DslModeling::DomainXmlSerializerDirectory directory = this.GetDirectory(store);
-			if (directory.GetSerializer(LanguageSMDiagram.DomainClassId) == null)
-			{
-				directory.AddBehavior(new LanguageSMDiagramSerializationBehavior());
-			}
-		}
 		#endregion
-	}
-	#endregion
-
-	#region LanguageSMDiagramSerializationBehavior
-	/// <summary>
-	/// The serializers of the diagram file, in the XML namespace of the model's files.
-	/// </summary>
-	internal sealed class LanguageSMDiagramSerializationBehavior : DslModeling::DomainXmlSerializationBehavior
-	{
-		/// <summary>
-		/// The XML namespace of the model's files.
-		/// </summary>
-		public override string XmlNamespace
-		{
-			[global::System.Diagnostics.DebuggerStepThrough]
-			get { return LanguageSMSerializationBehavior.Namespace; }
-		}
-
-		/// <summary>
-		/// One serializer for the diagram and for each of its shape classes.
-		/// </summary>
-		public override DslModeling::DomainXmlSerializerDirectoryEntry[] GetSerializers()
-		{
-			return new DslModeling::DomainXmlSerializerDirectoryEntry[]
-				{
-					new DslModeling::DomainXmlSerializerDirectoryEntry(LanguageSMDiagram.DomainClassId, typeof(LanguageSMDiagramSerializer)),
-					new DslModeling::DomainXmlSerializerDirectoryEntry(StateShape.DomainClassId, typeof(StateShapeSerializer)),
-					new DslModeling::DomainXmlSerializerDirectoryEntry(TransitionConnector.DomainClassId, typeof(TransitionConnectorSerializer)),
-				};
-		}
 	}
 	#endregion
 }
