@@ -67,7 +67,7 @@ namespace Company.LanguageSM
 			this.ValidationController.Validate(this.GetAllElementsForValidation(), ValidationCategories.Save);
 
 			SerializationResult serializationResult = new SerializationResult();
-			StateMachine modelRoot = (StateMachine)this.Store.ElementDirectory.FindElements(StateMachine.DomainClassId)[0];
+			StateMachine modelRoot = this.Store.ElementDirectory.FindElements<StateMachine>()[0];
 			LanguageSMDiagram diagram = this.Store.ElementDirectory.FindElements<LanguageSMDiagram>()[0];
 			LanguageSMSerializationHelper.Instance.SaveModelAndDiagram(serializationResult, modelRoot, fileName, diagram, fileName + Constants.DefaultDiagramExtension);
 			this.ReportMessages(serializationResult);
