@@ -77,10 +77,6 @@ namespace Microsoft.VisualStudio.Modeling
 		/// </summary>
 		public bool IsEmbedding { get; set; }
 
-		/// <summary>
-		/// Whether two links may join the same pair.
-		/// </summary>
-		public bool AllowsDuplicates { get; set; }
 	}
 
 	/// <summary>
@@ -337,14 +333,6 @@ namespace Microsoft.VisualStudio.Modeling
 		}
 
 		/// <summary>
-		/// Whether a transaction is open.
-		/// </summary>
-		public bool TransactionActive
-		{
-			get { return this.TransactionManager.InTransaction; }
-		}
-
-		/// <summary>
 		/// The partition for elements of the given class.
 		/// </summary>
 		public Partition DefaultPartitionForClass(Guid domainClassId)
@@ -382,22 +370,6 @@ namespace Microsoft.VisualStudio.Modeling
 			this.domainModels.Add(model);
 			this.DomainDataDirectory.Register(model);
 			loaded.Add(model);
-		}
-
-		/// <summary>
-		/// The loaded domain model of the given type, or null.
-		/// </summary>
-		public T GetDomainModel<T>() where T : DomainModel
-		{
-			return this.domainModels.OfType<T>().FirstOrDefault();
-		}
-
-		/// <summary>
-		/// The loaded domain model with the given id, or null.
-		/// </summary>
-		public DomainModel GetDomainModel(Guid domainModelId)
-		{
-			return this.domainModels.FirstOrDefault(m => m.Id == domainModelId);
 		}
 
 		/// <summary>
@@ -462,17 +434,6 @@ namespace Microsoft.VisualStudio.Modeling
 		{
 			ModelElement element;
 			return elements.TryGetValue(id, out element) ? element : null;
-		}
-
-		/// <summary>The element with the id; throws when there is none.</summary>
-		public ModelElement GetElement(Guid id)
-		{
-			ModelElement element = FindElement(id);
-			if (element == null)
-			{
-				throw new ArgumentException("No element with id " + id, "id");
-			}
-			return element;
 		}
 
 		/// <summary>The elements of the class and its subclasses.</summary>
@@ -770,12 +731,6 @@ namespace Microsoft.VisualStudio.Modeling
 			return info;
 		}
 
-		/// <summary>The domain relationship with the id, or null.</summary>
-		public DomainRelationshipInfo FindDomainRelationship(Guid domainRelationshipId)
-		{
-			return FindDomainClass(domainRelationshipId) as DomainRelationshipInfo;
-		}
-
 		/// <summary>The domain property with the id; throws when there is none.</summary>
 		public DomainPropertyInfo GetDomainProperty(Guid domainPropertyId)
 		{
@@ -806,19 +761,6 @@ namespace Microsoft.VisualStudio.Modeling
 			return roles.TryGetValue(domainRoleId, out info) ? info : null;
 		}
 
-		/// <summary>The loaded domain model with the id, or null.</summary>
-		public DomainModelInfo FindDomainModel(Guid domainModelId)
-		{
-			return models.FirstOrDefault(m => m.Id == domainModelId);
-		}
-
-		/// <summary>The loaded domain model with the id; throws when there is none.</summary>
-		public DomainModelInfo GetDomainModel(Guid domainModelId)
-		{
-			DomainModelInfo info = FindDomainModel(domainModelId);
-			if (info == null) throw new DomainDataNotFoundException(domainModelId);
-			return info;
-		}
 	}
 
 	/// <summary>
@@ -846,8 +788,6 @@ namespace Microsoft.VisualStudio.Modeling
 
 		/// <summary>The model's id.</summary>
 		public Guid Id { get { return Model.Id; } }
-		/// <summary>The model's type.</summary>
-		public Type ImplementationType { get { return Model.GetType(); } }
 		/// <summary>The model's name.</summary>
 		public string Name { get { return Model.GetType().Name; } }
 		/// <summary>The loaded model.</summary>
@@ -911,9 +851,6 @@ namespace Microsoft.VisualStudio.Modeling
 			}
 		}
 
-		/// <summary>The properties this class defines.</summary>
-		public ReadOnlyCollection<DomainPropertyInfo> LocalDomainProperties { get { return LocalProperties.AsReadOnly(); } }
-
 		/// <summary>The properties of this class and its bases, bases first.</summary>
 		public ReadOnlyCollection<DomainPropertyInfo> AllDomainProperties
 		{
@@ -923,18 +860,6 @@ namespace Microsoft.VisualStudio.Modeling
 				all.AddRange(LocalProperties);
 				return all.AsReadOnly();
 			}
-		}
-
-		/// <summary>The roles the class itself plays.</summary>
-		public ReadOnlyCollection<DomainRoleInfo> LocalDomainRolesPlayed
-		{
-			get { return directory.DomainRelationships.SelectMany(r => r.DomainRoles).Where(r => r.RolePlayer == this).ToList().AsReadOnly(); }
-		}
-
-		/// <summary>The roles the class and its bases play.</summary>
-		public ReadOnlyCollection<DomainRoleInfo> AllDomainRolesPlayed
-		{
-			get { return directory.DomainRelationships.SelectMany(r => r.DomainRoles).Where(r => this.IsDerivedFrom(r.RolePlayer)).ToList().AsReadOnly(); }
 		}
 
 		/// <summary>The classes derived from this one, at any depth.</summary>
@@ -1009,8 +934,6 @@ namespace Microsoft.VisualStudio.Modeling
 
 		/// <summary>Whether the source embeds the target.</summary>
 		public bool IsEmbedding { get { return Attribute.IsEmbedding; } }
-		/// <summary>Whether two links may join the same pair.</summary>
-		public bool AllowsDuplicates { get { return Attribute.AllowsDuplicates; } }
 
 		/// <summary>The roles, source first; a derived relationship without roles of its own has its base's.</summary>
 		public ReadOnlyCollection<DomainRoleInfo> DomainRoles
@@ -1047,21 +970,10 @@ namespace Microsoft.VisualStudio.Modeling
 		public DomainClassInfo DomainClass { get; private set; }
 		/// <summary>The CLR property.</summary>
 		public PropertyInfo PropertyInfo { get; private set; }
-		/// <summary>The value's type.</summary>
-		public Type PropertyType { get { return handler.ValueType; } }
 		/// <summary>Whether this property names its element.</summary>
 		public bool IsElementName
 		{
 			get { return PropertyInfo != null && System.Attribute.IsDefined(PropertyInfo, typeof(ElementNameAttribute)); }
-		}
-		/// <summary>The value of the property's default value attribute, or null.</summary>
-		public object DefaultValue
-		{
-			get
-			{
-				System.ComponentModel.DefaultValueAttribute attribute = PropertyInfo == null ? null : (System.ComponentModel.DefaultValueAttribute)System.Attribute.GetCustomAttribute(PropertyInfo, typeof(System.ComponentModel.DefaultValueAttribute));
-				return attribute == null ? null : attribute.Value;
-			}
 		}
 
 		/// <summary>The element's value.</summary>
@@ -1103,8 +1015,6 @@ namespace Microsoft.VisualStudio.Modeling
 		public string PropertyName { get { return attribute.PropertyName; } }
 		/// <summary>How many links the role player may have in this role.</summary>
 		public Multiplicity Multiplicity { get { return attribute.Multiplicity; } }
-		/// <summary>Whether the role player may have at most one link in this role.</summary>
-		public bool IsOne { get { return Multiplicity == Multiplicity.One || Multiplicity == Multiplicity.ZeroOne; } }
 		/// <summary>Whether deleting the link deletes this role's player.</summary>
 		public bool PropagatesDelete { get { return attribute.PropagatesDelete; } }
 		/// <summary>What copying this role's player takes along.</summary>
@@ -1130,12 +1040,6 @@ namespace Microsoft.VisualStudio.Modeling
 			return element.LinksPlaying(this.Id).ToList().AsReadOnly();
 		}
 
-		/// <summary>The elements linked to the element, which plays this role.</summary>
-		public LinkedElementCollection<ModelElement> GetLinkedElements(ModelElement element)
-		{
-			return new LinkedElementCollection<ModelElement>(element, this.Id);
-		}
-
 		/// <summary>The link's player of this role.</summary>
 		public ModelElement GetRolePlayer(ElementLink link) { return link.GetRolePlayer(this.Id); }
 
@@ -1158,12 +1062,6 @@ namespace Microsoft.VisualStudio.Modeling
 		public static ReadOnlyCollection<ElementLink> GetElementLinks(ModelElement element, Guid domainRoleId)
 		{
 			return element.LinksPlaying(domainRoleId).ToList().AsReadOnly();
-		}
-
-		/// <summary>The elements linked to the element, which plays the role.</summary>
-		public static LinkedElementCollection<ModelElement> GetLinkedElements(ModelElement element, Guid domainRoleId)
-		{
-			return new LinkedElementCollection<ModelElement>(element, domainRoleId);
 		}
 
 		/// <summary>The element linked to the element, which plays the role (a role whose opposite is single); or null.</summary>
@@ -1256,8 +1154,6 @@ namespace Microsoft.VisualStudio.Modeling
 		public Partition Partition { get; private set; }
 		/// <summary>Whether the element has been deleted.</summary>
 		public bool IsDeleted { get; internal set; }
-		/// <summary>Whether the element is being deleted.</summary>
-		public bool IsDeleting { get; internal set; }
 		/// <summary>Whether the element was created through a prototype merge and is still being merged.</summary>
 		internal bool Creating { get { return creating; } }
 
@@ -1318,12 +1214,6 @@ namespace Microsoft.VisualStudio.Modeling
 			this.Store.TransactionManager.CheckActive().Delete(this, domainRolesToNotPropagate);
 		}
 
-		/// <summary>Called as the element is removed; the element is still whole.</summary>
-		protected internal virtual void OnDeleting() { }
-
-		/// <summary>Called after the element has been removed.</summary>
-		protected internal virtual void OnDeleted() { }
-
 		#region Merge
 
 		/// <summary>Whether a prototype's root may be merged into this element.</summary>
@@ -1344,7 +1234,6 @@ namespace Microsoft.VisualStudio.Modeling
 
 		internal bool CallCanMerge(ProtoElementBase rootElement, ElementGroupPrototype prototype) { return CanMerge(rootElement, prototype); }
 		internal void CallMergeRelate(ModelElement sourceElement, ElementGroup group) { MergeRelate(sourceElement, group); }
-		internal void CallMergeDisconnect(ModelElement sourceElement) { MergeDisconnect(sourceElement); }
 
 		#endregion
 
@@ -1586,7 +1475,6 @@ namespace Microsoft.VisualStudio.Modeling
 	{
 		/// <summary>The property's id.</summary>
 		public abstract Guid DomainPropertyId { get; }
-		internal abstract Type ValueType { get; }
 		internal abstract object GetValueAsObject(ModelElement element);
 		internal abstract void SetValueAsObject(ModelElement element, object value);
 	}
@@ -1601,7 +1489,6 @@ namespace Microsoft.VisualStudio.Modeling
 		/// <summary>Sets the element's value.</summary>
 		public abstract void SetValue(TElement element, TValue newValue);
 
-		internal override Type ValueType { get { return typeof(TValue); } }
 		internal override object GetValueAsObject(ModelElement element) { return GetValue((TElement)element); }
 		internal override void SetValueAsObject(ModelElement element, object value) { SetValue((TElement)element, (TValue)value); }
 
@@ -1742,8 +1629,6 @@ namespace Microsoft.VisualStudio.Modeling
 		public TransactionContext Context { get; private set; }
 		/// <summary>Whether the transaction is still open.</summary>
 		public bool IsActive { get; private set; }
-		/// <summary>Whether the transaction has changed anything.</summary>
-		public bool HasPendingChanges { get { return undo.Count > 0; } }
 		/// <summary>The store.</summary>
 		public Store Store { get { return store; } }
 
@@ -1834,7 +1719,6 @@ namespace Microsoft.VisualStudio.Modeling
 		private static void Restore(ModelElement element)
 		{
 			element.IsDeleted = false;
-			element.IsDeleting = false;
 			element.Store.ElementDirectory.Add(element);
 			ElementLink link = element as ElementLink;
 			if (link != null) link.Attach();
@@ -1875,23 +1759,17 @@ namespace Microsoft.VisualStudio.Modeling
 			List<ModelElement> doomed = DeleteClosure(root, rolesToNotPropagate);
 			foreach (ModelElement element in doomed)
 			{
-				element.IsDeleting = true;
-			}
-			foreach (ModelElement element in doomed)
-			{
 				ElementDeletingEventArgs deleting = new ElementDeletingEventArgs(element);
 				foreach (RuleManager.Registration registration in store.RuleManager.RulesFor<DeletingRule>(element))
 				{
 					((DeletingRule)registration.Rule).ElementDeleting(deleting);
 				}
-				element.OnDeleting();
 			}
 			foreach (ModelElement element in doomed.OrderBy(e => e is ElementLink ? 0 : 1).ToList())
 			{
 				if (element.IsDeleted) continue;
 				Remove(element);
 				undo.Add(() => Restore(element));
-				element.OnDeleted();
 				ElementDeletedEventArgs args = new ElementDeletedEventArgs(element);
 				Queue<DeleteRule>(element, rule => rule.ElementDeleted(args));
 				Raise(store.EventManagerDirectory.ElementDeleted, element, args);
@@ -2090,11 +1968,6 @@ namespace Microsoft.VisualStudio.Modeling
 			foreach (Registration registration in registrations.Where(r => r.Rule.GetType() == ruleType)) registration.Enabled = false;
 		}
 
-		/// <summary>Whether the rule of the type is enabled.</summary>
-		public bool IsRuleEnabled(Type ruleType)
-		{
-			return registrations.Any(r => r.Rule.GetType() == ruleType && r.Enabled);
-		}
 	}
 
 	#endregion
@@ -2489,9 +2362,6 @@ namespace Microsoft.VisualStudio.Modeling
 
 		/// <summary>An empty group in the partition.</summary>
 		public ElementGroup(Partition partition) { this.Partition = partition; }
-
-		/// <summary>An empty group in the store's default partition.</summary>
-		public ElementGroup(Store store) : this(store.DefaultPartition) { }
 
 		/// <summary>The partition.</summary>
 		public Partition Partition { get; private set; }
