@@ -2525,7 +2525,7 @@ namespace Microsoft.VisualStudio.Modeling
 
 		/// <summary>
 		/// Creates new elements and links from the prototype, then relates each new root to the
-		/// target; in the current transaction.
+		/// target and names it if it has no name; in the current transaction.
 		/// </summary>
 		public ElementGroup Merge(ModelElement targetElement, ElementGroupPrototype prototype)
 		{
@@ -2546,6 +2546,12 @@ namespace Microsoft.VisualStudio.Modeling
 			foreach (ModelElement root in group.RootElements)
 			{
 				targetElement.CallMergeRelate(root, group);
+				// A new element that has a name property but no name yet, as a toolbox item's has,
+				// is given one.
+				if (DomainClassInfo.HasNameProperty(root) && string.IsNullOrEmpty(root.GetDomainClass().NameDomainProperty.GetValue(root) as string))
+				{
+					DomainClassInfo.SetUniqueName(root);
+				}
 			}
 			return group;
 		}

@@ -243,6 +243,7 @@ namespace LanguageSM.Tests
 
 			State state = machine.States.Single();
 			Assert.NotNull(ShapeOf<StateShape>(state));
+			Assert.Equal("State1", state.Name);
 		}
 
 		/// <summary>
