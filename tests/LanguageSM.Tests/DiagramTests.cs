@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.ComponentModel.Design;
 using System.Drawing.Design;
 using System.IO;
@@ -182,62 +181,31 @@ namespace LanguageSM.Tests
 		#region Toolbox and the transition tool
 
 		/// <summary>
-		/// The toolbox the view asks for the item selected.
+		/// The shell's services, holding the host example's toolbox.
 		/// </summary>
-		private sealed class Toolbox : IToolboxService, IServiceProvider
+		private static ServiceContainer Shell(HostExample.Toolbox toolbox)
 		{
-			public ToolboxItem Selected;
-			public bool Used;
-
-			public object GetService(Type serviceType) { return serviceType == typeof(IToolboxService) ? this : null; }
-			public ToolboxItem GetSelectedToolboxItem() { return Selected; }
-			public void SelectedToolboxItemUsed() { Used = true; }
-
-			public CategoryNameCollection CategoryNames => throw new NotSupportedException();
-			public string SelectedCategory { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
-			public void AddCreator(ToolboxItemCreatorCallback creator, string format) => throw new NotSupportedException();
-			public void AddCreator(ToolboxItemCreatorCallback creator, string format, IDesignerHost host) => throw new NotSupportedException();
-			public void AddLinkedToolboxItem(ToolboxItem toolboxItem, IDesignerHost host) => throw new NotSupportedException();
-			public void AddLinkedToolboxItem(ToolboxItem toolboxItem, string category, IDesignerHost host) => throw new NotSupportedException();
-			public void AddToolboxItem(ToolboxItem toolboxItem) => throw new NotSupportedException();
-			public void AddToolboxItem(ToolboxItem toolboxItem, string category) => throw new NotSupportedException();
-			public ToolboxItem DeserializeToolboxItem(object serializedObject) => throw new NotSupportedException();
-			public ToolboxItem DeserializeToolboxItem(object serializedObject, IDesignerHost host) => throw new NotSupportedException();
-			public ToolboxItem GetSelectedToolboxItem(IDesignerHost host) => throw new NotSupportedException();
-			public ToolboxItemCollection GetToolboxItems() => throw new NotSupportedException();
-			public ToolboxItemCollection GetToolboxItems(IDesignerHost host) => throw new NotSupportedException();
-			public ToolboxItemCollection GetToolboxItems(string category) => throw new NotSupportedException();
-			public ToolboxItemCollection GetToolboxItems(string category, IDesignerHost host) => throw new NotSupportedException();
-			public bool IsSupported(object serializedObject, IDesignerHost host) => throw new NotSupportedException();
-			public bool IsSupported(object serializedObject, ICollection filterAttributes) => throw new NotSupportedException();
-			public bool IsToolboxItem(object serializedObject) => throw new NotSupportedException();
-			public bool IsToolboxItem(object serializedObject, IDesignerHost host) => throw new NotSupportedException();
-			public void Refresh() => throw new NotSupportedException();
-			public void RemoveCreator(string format) => throw new NotSupportedException();
-			public void RemoveCreator(string format, IDesignerHost host) => throw new NotSupportedException();
-			public void RemoveToolboxItem(ToolboxItem toolboxItem) => throw new NotSupportedException();
-			public void RemoveToolboxItem(ToolboxItem toolboxItem, string category) => throw new NotSupportedException();
-			public bool SetCursor() => throw new NotSupportedException();
-			public void SetSelectedToolboxItem(ToolboxItem toolboxItem) => throw new NotSupportedException();
-			public object SerializeToolboxItem(ToolboxItem toolboxItem) => throw new NotSupportedException();
+			ServiceContainer shell = new ServiceContainer();
+			shell.AddService(typeof(IToolboxService), toolbox);
+			return shell;
 		}
 
 		/// <summary>
 		/// The toolbox item as the package's toolbox helper builds it, in a store of its own.
 		/// </summary>
-		private static ModelingToolboxItem ToolboxItem(Toolbox toolbox, string itemId)
+		private static ModelingToolboxItem ToolboxItem(IServiceProvider shell, string itemId)
 		{
 			Store toolboxStore = new Store(typeof(LanguageSMDomainModel));
 			using (toolboxStore.TransactionManager.BeginTransaction("CreateToolboxItems"))
 			{
-				return new LanguageSMToolboxHelper(toolbox).GetToolboxItem(itemId, toolboxStore);
+				return new LanguageSMToolboxHelper(shell).GetToolboxItem(itemId, toolboxStore);
 			}
 		}
 
 		[Fact]
 		public void TheStateToolItemDroppedOnTheDiagramMakesAStateWithItsShape()
 		{
-			ModelingToolboxItem item = ToolboxItem(new Toolbox(), "Company.LanguageSM.StateToolboxItem");
+			ModelingToolboxItem item = ToolboxItem(Shell(new HostExample.Toolbox()), "Company.LanguageSM.StateToolboxItem");
 
 			InTransaction(() => new ElementOperations(store).Merge(diagram.ModelElement, item.Prototype));
 
@@ -249,11 +217,12 @@ namespace LanguageSM.Tests
 		/// <summary>
 		/// Picks the transition tool, enters the view and drags from one shape to the other.
 		/// </summary>
-		private Toolbox DragTransitionTool(State from, State to)
+		private HostExample.Toolbox DragTransitionTool(State from, State to)
 		{
-			Toolbox toolbox = new Toolbox();
-			toolbox.Selected = ToolboxItem(toolbox, "Company.LanguageSM.TansitionToolboxItem");
-			DiagramView view = new DiagramView(toolbox);
+			HostExample.Toolbox toolbox = new HostExample.Toolbox();
+			ServiceContainer shell = Shell(toolbox);
+			toolbox.SetSelectedToolboxItem(ToolboxItem(shell, "Company.LanguageSM.TansitionToolboxItem"));
+			DiagramView view = new DiagramView(shell);
 			view.Diagram = diagram;
 			DiagramClientView clientView = view.DiagramClientView;
 
@@ -271,12 +240,12 @@ namespace LanguageSM.Tests
 			State closed = AddState("Closed");
 			State open = AddState("Open");
 
-			Toolbox toolbox = DragTransitionTool(closed, open);
+			HostExample.Toolbox toolbox = DragTransitionTool(closed, open);
 
 			Transition transition = Transition.GetLinksToSuccessors(closed).Single();
 			Assert.Same(open, transition.Successor);
 			Assert.Same(ShapeOf<StateShape>(open), ShapeOf<TransitionConnector>(transition).ToShape);
-			Assert.True(toolbox.Used);
+			Assert.Null(toolbox.GetSelectedToolboxItem());
 		}
 
 		[Fact]
