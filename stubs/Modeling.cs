@@ -1510,7 +1510,7 @@ namespace Microsoft.VisualStudio.Modeling
 			OnValueChanged(element, oldValue, newValue);
 			if (element.Creating) return;
 			Transaction transaction = element.Store.TransactionManager.CurrentTransaction;
-			transaction.PropertyChanged(element, element.Store.DomainDataDirectory.GetDomainProperty(this.DomainPropertyId), oldValue, newValue,
+			transaction.PropertyChanged(element, element.Store.DomainDataDirectory.GetDomainProperty(this.DomainPropertyId),
 				() => this.Restore(element, oldValue));
 		}
 
@@ -1724,11 +1724,11 @@ namespace Microsoft.VisualStudio.Modeling
 			if (link != null) link.Attach();
 		}
 
-		internal void PropertyChanged(ModelElement element, DomainPropertyInfo property, object oldValue, object newValue, System.Action restore)
+		internal void PropertyChanged(ModelElement element, DomainPropertyInfo property, System.Action restore)
 		{
 			if (!Recording) return;
 			undo.Add(restore);
-			ElementPropertyChangedEventArgs args = new ElementPropertyChangedEventArgs(element, property, oldValue, newValue);
+			ElementPropertyChangedEventArgs args = new ElementPropertyChangedEventArgs(element, property);
 			Queue<ChangeRule>(element, rule => rule.ElementPropertyChanged(args));
 			Raise(store.EventManagerDirectory.ElementPropertyChanged, element, args);
 		}
@@ -1749,7 +1749,7 @@ namespace Microsoft.VisualStudio.Modeling
 			System.Action<int, int> move = (from, to) => { ElementLink moved = list[from]; list.RemoveAt(from); list.Insert(to, moved); };
 			move(oldIndex, newIndex);
 			undo.Add(() => move(newIndex, oldIndex));
-			RolePlayerOrderChangedEventArgs args = new RolePlayerOrderChangedEventArgs(link, sourceElement, sourceRole, oldIndex, newIndex);
+			RolePlayerOrderChangedEventArgs args = new RolePlayerOrderChangedEventArgs(link, sourceElement, sourceRole);
 			Queue<RolePlayerPositionChangeRule>(link, rule => rule.RolePlayerPositionChanged(args));
 			Raise(store.EventManagerDirectory.RolePlayerOrderChanged, link, args);
 		}
@@ -2005,21 +2005,15 @@ namespace Microsoft.VisualStudio.Modeling
 	public partial class ElementPropertyChangedEventArgs : EventArgs
 	{
 		/// <summary>The change.</summary>
-		public ElementPropertyChangedEventArgs(ModelElement element, DomainPropertyInfo domainProperty, object oldValue, object newValue)
+		public ElementPropertyChangedEventArgs(ModelElement element, DomainPropertyInfo domainProperty)
 		{
 			this.ModelElement = element;
 			this.DomainProperty = domainProperty;
-			this.OldValue = oldValue;
-			this.NewValue = newValue;
 		}
 		/// <summary>The element.</summary>
 		public ModelElement ModelElement { get; private set; }
 		/// <summary>The property.</summary>
 		public DomainPropertyInfo DomainProperty { get; private set; }
-		/// <summary>The value before.</summary>
-		public object OldValue { get; private set; }
-		/// <summary>The value after.</summary>
-		public object NewValue { get; private set; }
 	}
 
 	/// <summary>A link's role player was replaced.</summary>
@@ -2041,8 +2035,6 @@ namespace Microsoft.VisualStudio.Modeling
 		public ModelElement OldRolePlayer { get; private set; }
 		/// <summary>The new player.</summary>
 		public ModelElement NewRolePlayer { get; private set; }
-		/// <summary>The id of the role whose player changed.</summary>
-		public Guid DomainRoleId { get { return DomainRole.Id; } }
 		/// <summary>The link's relationship.</summary>
 		public DomainRelationshipInfo DomainRelationship { get { return DomainRole.DomainRelationship; } }
 	}
@@ -2051,13 +2043,11 @@ namespace Microsoft.VisualStudio.Modeling
 	public partial class RolePlayerOrderChangedEventArgs : EventArgs
 	{
 		/// <summary>The move.</summary>
-		public RolePlayerOrderChangedEventArgs(ElementLink link, ModelElement sourceElement, DomainRoleInfo sourceDomainRole, int oldOrdinal, int newOrdinal)
+		public RolePlayerOrderChangedEventArgs(ElementLink link, ModelElement sourceElement, DomainRoleInfo sourceDomainRole)
 		{
 			this.ElementLink = link;
 			this.SourceElement = sourceElement;
 			this.SourceDomainRole = sourceDomainRole;
-			this.OldOrdinal = oldOrdinal;
-			this.NewOrdinal = newOrdinal;
 		}
 		/// <summary>The link that moved.</summary>
 		public ElementLink ElementLink { get; private set; }
@@ -2071,10 +2061,6 @@ namespace Microsoft.VisualStudio.Modeling
 		public DomainRoleInfo CounterpartDomainRole { get { return SourceDomainRole.OppositeDomainRole; } }
 		/// <summary>The element at the other end of the link that moved.</summary>
 		public ModelElement CounterpartRolePlayer { get { return ElementLink.GetRolePlayer(CounterpartDomainRole.Id); } }
-		/// <summary>The index before.</summary>
-		public int OldOrdinal { get; private set; }
-		/// <summary>The index after.</summary>
-		public int NewOrdinal { get; private set; }
 	}
 
 	/// <summary>
