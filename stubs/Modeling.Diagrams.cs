@@ -1135,11 +1135,12 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 		}
 
 		/// <summary>
-		/// Puts a new node shape in the next free cell of a grid of rows of PlacementColumns.
+		/// Puts a new node shape in the first cell of a grid of rows of PlacementColumns whose
+		/// rectangle meets no other child shape's bounds.
 		/// </summary>
 		internal void PlaceChild(NodeShape node)
 		{
-			int index = 0;
+			List<RectangleD> taken = new List<RectangleD>();
 			double cellWidth = node.Size.Width;
 			double cellHeight = node.Size.Height;
 			foreach (ShapeElement sibling in this.NestedChildShapes)
@@ -1147,14 +1148,21 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 				NodeShape other = sibling as NodeShape;
 				if (other != null && other != node)
 				{
-					index++;
+					taken.Add(other.AbsoluteBounds);
 					cellWidth = Math.Max(cellWidth, other.Size.Width);
 					cellHeight = Math.Max(cellHeight, other.Size.Height);
 				}
 			}
-			double x = PlacementGap + (index % PlacementColumns) * (cellWidth + PlacementGap);
-			double y = PlacementGap + (index / PlacementColumns) * (cellHeight + PlacementGap);
-			node.AbsoluteBounds = new RectangleD(new PointD(x, y), node.Size);
+			for (int index = 0; ; index++)
+			{
+				double x = PlacementGap + (index % PlacementColumns) * (cellWidth + PlacementGap);
+				double y = PlacementGap + (index / PlacementColumns) * (cellHeight + PlacementGap);
+				if (!taken.Exists(b => b.X <= x + cellWidth && x <= b.Right && b.Y <= y + cellHeight && y <= b.Bottom))
+				{
+					node.AbsoluteBounds = new RectangleD(new PointD(x, y), node.Size);
+					return;
+				}
+			}
 		}
 
 		/// <summary>

@@ -330,6 +330,9 @@ namespace LanguageSM.Tests
 		public void TheTransitionToolConnectsTwoStatesButNotFromAFinalState()
 		{
 			DiagramDocView view = Open(Sample());
+			view.SetSelectedComponents(new object[] { ShapeOf(StateNamed(view, "Locked")) });
+			Assert.True(Invoke(StandardCommands.Cut));
+			Assert.True(Invoke(StandardCommands.Paste));
 			State unlocked = StateNamed(view, "Unlocked");
 			State broken = StateNamed(view, "Broken");
 
