@@ -1,6 +1,4 @@
 using System;
-using System.ComponentModel.Design;
-using System.Drawing.Design;
 using System.IO;
 using System.Linq;
 using Company.LanguageSM;
@@ -12,8 +10,7 @@ namespace LanguageSM.Tests
 {
 	/// <summary>
 	/// The diagram as the document runs it: a LanguageSMDiagram showing a machine, with the
-	/// diagram rules enabled after loading; the toolbox items and the transition tool; the
-	/// diagram file.
+	/// diagram rules enabled after loading; the diagram file.
 	/// </summary>
 	public class DiagramTests : IDisposable
 	{
@@ -63,12 +60,6 @@ namespace LanguageSM.Tests
 		private static T ShapeOf<T>(ModelElement element) where T : ShapeElement
 		{
 			return PresentationViewsSubject.GetPresentation(element).OfType<T>().SingleOrDefault();
-		}
-
-		private static PointD CenterOf(NodeShape shape)
-		{
-			RectangleD bounds = shape.AbsoluteBounds;
-			return new PointD(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2);
 		}
 
 		#region Fix-up: shapes follow the model
@@ -174,89 +165,6 @@ namespace LanguageSM.Tests
 			Assert.Equal("Start", ((TextField)StateShape.FindStateShapeDecorator("NameDecorator").Field).GetDisplayText(shape));
 			Assert.True(StateShape.FindStateShapeDecorator("StartIconDecorator").Field.GetVisible(shape));
 			Assert.False(StateShape.FindStateShapeDecorator("StopIconDecorator").Field.GetVisible(shape));
-		}
-
-		#endregion
-
-		#region Toolbox and the transition tool
-
-		/// <summary>
-		/// The shell's services, holding the host example's toolbox.
-		/// </summary>
-		private static ServiceContainer Shell(HostExample.Toolbox toolbox)
-		{
-			ServiceContainer shell = new ServiceContainer();
-			shell.AddService(typeof(IToolboxService), toolbox);
-			return shell;
-		}
-
-		/// <summary>
-		/// The toolbox item as the package's toolbox helper builds it, in a store of its own.
-		/// </summary>
-		private static ModelingToolboxItem ToolboxItem(IServiceProvider shell, string itemId)
-		{
-			Store toolboxStore = new Store(typeof(LanguageSMDomainModel));
-			using (toolboxStore.TransactionManager.BeginTransaction("CreateToolboxItems"))
-			{
-				return new LanguageSMToolboxHelper(shell).GetToolboxItem(itemId, toolboxStore);
-			}
-		}
-
-		[Fact]
-		public void TheStateToolItemDroppedOnTheDiagramMakesAStateWithItsShape()
-		{
-			ModelingToolboxItem item = ToolboxItem(Shell(new HostExample.Toolbox()), "Company.LanguageSM.StateToolboxItem");
-
-			InTransaction(() => new ElementOperations(store).Merge(diagram.ModelElement, item.Prototype));
-
-			State state = machine.States.Single();
-			Assert.NotNull(ShapeOf<StateShape>(state));
-			Assert.Equal("State1", state.Name);
-		}
-
-		/// <summary>
-		/// Picks the transition tool, enters the view and drags from one shape to the other.
-		/// </summary>
-		private HostExample.Toolbox DragTransitionTool(State from, State to)
-		{
-			HostExample.Toolbox toolbox = new HostExample.Toolbox();
-			ServiceContainer shell = Shell(toolbox);
-			toolbox.SetSelectedToolboxItem(ToolboxItem(shell, "Company.LanguageSM.TansitionToolboxItem"));
-			DiagramView view = new DiagramView(shell);
-			view.Diagram = diagram;
-			DiagramClientView clientView = view.DiagramClientView;
-
-			diagram.OnViewMouseEnter(new DiagramPointEventArgs(clientView, PointD.Empty));
-			MouseAction tool = clientView.ActiveMouseAction;
-			Assert.IsAssignableFrom<ConnectAction>(tool);
-			tool.MouseDown(new DiagramMouseEventArgs(clientView, CenterOf(ShapeOf<StateShape>(from))));
-			tool.MouseUp(new DiagramMouseEventArgs(clientView, CenterOf(ShapeOf<StateShape>(to))));
-			return toolbox;
-		}
-
-		[Fact]
-		public void TheTransitionToolConnectsTwoStatesWithATransitionAndItsConnector()
-		{
-			State closed = AddState("Closed");
-			State open = AddState("Open");
-
-			HostExample.Toolbox toolbox = DragTransitionTool(closed, open);
-
-			Transition transition = Transition.GetLinksToSuccessors(closed).Single();
-			Assert.Same(open, transition.Successor);
-			Assert.Same(ShapeOf<StateShape>(open), ShapeOf<TransitionConnector>(transition).ToShape);
-			Assert.Null(toolbox.GetSelectedToolboxItem());
-		}
-
-		[Fact]
-		public void TheTransitionToolRefusesAFinalSource()
-		{
-			State end = AddState("End", StateKind.Final);
-			State open = AddState("Open");
-
-			DragTransitionTool(end, open);
-
-			Assert.Empty(Transition.GetLinksToSuccessors(end));
 		}
 
 		#endregion

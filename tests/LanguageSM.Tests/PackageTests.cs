@@ -324,6 +324,7 @@ namespace LanguageSM.Tests
 			State added = ((StateMachine)machine).States.Last();
 			Assert.Equal(4, ((StateMachine)machine).States.Count);
 			Assert.IsType<StateShape>(ShapeOf(added));
+			Assert.Equal("State1", added.Name);
 		}
 
 		[Fact]
@@ -339,6 +340,7 @@ namespace LanguageSM.Tests
 			Connect(view, unlocked, broken);
 			Transition transition = Transition.GetLink(unlocked, broken);
 			Assert.IsType<TransitionConnector>(ShapeOf(transition));
+			Assert.Same(ShapeOf(broken), ((TransitionConnector)ShapeOf(transition)).ToShape);
 			Assert.Null(toolbox.GetSelectedToolboxItem());
 
 			Connect(view, broken, unlocked);
