@@ -1157,7 +1157,7 @@ namespace Microsoft.VisualStudio.Modeling.Diagrams
 			{
 				double x = PlacementGap + (index % PlacementColumns) * (cellWidth + PlacementGap);
 				double y = PlacementGap + (index / PlacementColumns) * (cellHeight + PlacementGap);
-				if (!taken.Exists(b => b.X <= x + cellWidth && x <= b.Right && b.Y <= y + cellHeight && y <= b.Bottom))
+				if (!taken.Exists(bounds => bounds.X <= x + cellWidth && x <= bounds.Right && bounds.Y <= y + cellHeight && y <= bounds.Bottom))
 				{
 					node.AbsoluteBounds = new RectangleD(new PointD(x, y), node.Size);
 					return;
