@@ -560,9 +560,9 @@ namespace Company.LanguageSm
 			{
 				throw new global::System.ArgumentNullException("sourceRoleInfo");
 			}
-			// A relationship is walked during a copy only when the element being copied plays a
-			// listed role in it. Relationships from any other role get DoNotCare.
-			return this.DomainRoles.Contains(sourceRoleInfo.Id) ? global::Microsoft.VisualStudio.Modeling.VisitorFilterResult.Yes : global::Microsoft.VisualStudio.Modeling.VisitorFilterResult.DoNotCare;
+			// A relationship is walked during a copy only when the role opposite the element being
+			// copied is a listed role. Relationships from any other role get DoNotCare.
+			return this.DomainRoles.Contains(sourceRoleInfo.OppositeDomainRole.Id) ? global::Microsoft.VisualStudio.Modeling.VisitorFilterResult.Yes : global::Microsoft.VisualStudio.Modeling.VisitorFilterResult.DoNotCare;
 		}
 		
 		/// <summary>
