@@ -401,13 +401,13 @@ namespace Company.LanguageSM
 						this.ConstructDerivedClassMonikersLookupTable(serializationContext, partition.DomainDataDirectory);
 					Debug.Assert(null != this.derivedClassMonikers);
 
-					DomainClassInfo headet = null;
+					DomainClassInfo classInfo = null;
 					// The lookup mirrors TryCreateInstance, but it is keyed on moniker tag names.
 					// An unknown tag yields null.
-					if (this.derivedClassMonikers.TryGetValue(monikerName, out headet) && headet != null)
+					if (this.derivedClassMonikers.TryGetValue(monikerName, out classInfo) && classInfo != null)
 					{
-						ActionSerializer serializer = serializationContext.Directory.GetSerializer(headet.Id) as ActionSerializer;
-						Debug.Assert(null != serializer, "Cannot find serializer for " + headet.Name + "!");
+						ActionSerializer serializer = serializationContext.Directory.GetSerializer(classInfo.Id) as ActionSerializer;
+						Debug.Assert(null != serializer, "Cannot find serializer for " + classInfo.Name + "!");
 						monikerInstance = serializer.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
 					}
 				}

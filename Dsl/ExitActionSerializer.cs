@@ -149,7 +149,7 @@ namespace Company.LanguageSM
 			{
 				// The element is created with no property values; attributes and child elements
 				// are applied afterwards by Read.
-				return new ExitAction(partition, new PropertyAssignment[0]);
+				return new ExitAction(partition);
 			}
 
 			private void ConstructDerivedClassesLookupTable(SerializationContext serializationContext, DomainDataDirectory domainDataDirectory)

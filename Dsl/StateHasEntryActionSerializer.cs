@@ -104,7 +104,7 @@ namespace Company.LanguageSM
 			{
 				throw new ArgumentNullException("element");
 			}
-			Debug.Assert(!(reader == null));
+			Debug.Assert(reader != null);
 			if (reader == null)
 			{
 				throw new ArgumentNullException("reader");
@@ -180,7 +180,7 @@ namespace Company.LanguageSM
 			{
 				throw new ArgumentNullException("element");
 			}
-			Debug.Assert(!(reader == null));
+			Debug.Assert(reader != null);
 			if (reader == null)
 			{
 				throw new ArgumentNullException("reader");
@@ -206,8 +206,8 @@ namespace Company.LanguageSM
 					// serializer of the target's actual class, which may be a derived class, not
 					// targetSerializer.
 					DomainRoleInfo.SetRolePlayer(element as ElementLink, StateHasEntryAction.EntryActionDomainRoleId, targetRolePlayer);
-					DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer((targetRolePlayer.GetDomainClass()).Id);
-					Debug.Assert(serializer != null, "Cannot find serializer for " + (targetRolePlayer.GetDomainClass()).Name + "!");
+					DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(targetRolePlayer.GetDomainClass().Id);
+					Debug.Assert(serializer != null, "Cannot find serializer for " + targetRolePlayer.GetDomainClass().Name + "!");
 					serializer.Read(serializationContext, targetRolePlayer, reader);
 					// Only one target is taken. Any further children are left for the loop in
 					// Read, which passes them to ReadElements or reports them as unexpected.
@@ -263,7 +263,7 @@ namespace Company.LanguageSM
 			{
 				throw new ArgumentNullException("serializationContext");
 			}
-			Debug.Assert(!(reader == null));
+			Debug.Assert(reader != null);
 			if (reader == null)
 			{
 				throw new ArgumentNullException("reader");
@@ -294,7 +294,7 @@ namespace Company.LanguageSM
 			{
 				throw new ArgumentNullException("serializationContext");
 			}
-			Debug.Assert(!(reader == null));
+			Debug.Assert(reader != null);
 			if (reader == null)
 			{
 				throw new ArgumentNullException("reader");
@@ -354,8 +354,8 @@ namespace Company.LanguageSM
 						// The cast requires each derived class's serializer to derive from this
 						// serializer. If it does not, serializer is null, which the assertion
 						// flags.
-						StateHasEntryActionSerializer serializer = serializationContext.Directory.GetSerializer((derivedClass).Id) as StateHasEntryActionSerializer;
-						Debug.Assert(serializer != null, "Cannot find serializer for " + (derivedClass).Name + "!");
+						StateHasEntryActionSerializer serializer = serializationContext.Directory.GetSerializer(derivedClass.Id) as StateHasEntryActionSerializer;
+						Debug.Assert(serializer != null, "Cannot find serializer for " + derivedClass.Name + "!");
 						element = serializer.CreateInstance(serializationContext, reader, partition);
 					}
 				}
@@ -393,7 +393,6 @@ namespace Company.LanguageSM
 				{
 					id = new Guid(attrNameId);
 				}
-				Partition targetPartition = partition;
 				// Both role players start as placeholders. The target is set in
 				// ReadTargetRolePlayer after creation, so the link can exist before either end is
 				// known.
@@ -406,7 +405,7 @@ namespace Company.LanguageSM
 				PropertyAssignment[] propertyAssignments = new PropertyAssignment[]{
 						new PropertyAssignment(ElementFactory.IdPropertyAssignment, id)
 				};
-				return new StateHasEntryAction(targetPartition, roleAssignments, propertyAssignments);
+				return new StateHasEntryAction(partition, roleAssignments, propertyAssignments);
 			}
 			catch (ArgumentNullException)
 			{
@@ -451,7 +450,7 @@ namespace Company.LanguageSM
 					// class to create.
 					if (!classType.IsAbstract)
 					{
-						DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer((derivedClass).Id);
+						DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(derivedClass.Id);
 						if (serializer != null)
 						{
 							string xmlTagName = serializer.XmlTagName;
@@ -495,7 +494,7 @@ namespace Company.LanguageSM
 			{
 				throw new ArgumentNullException("serializationContext");
 			}
-			Debug.Assert(!(reader == null));
+			Debug.Assert(reader != null);
 			if (reader == null)
 			{
 				throw new ArgumentNullException("reader");
@@ -536,8 +535,8 @@ namespace Company.LanguageSM
 					// serializers.
 					if (this.derivedClassMonikers.TryGetValue(elementName, out derivedClass) && derivedClass != null)
 					{
-						StateHasEntryActionSerializer serializer = serializationContext.Directory.GetSerializer((derivedClass).Id) as StateHasEntryActionSerializer;
-						Debug.Assert(serializer != null, "Cannot find serializer for " + (derivedClass).Name + "!");
+						StateHasEntryActionSerializer serializer = serializationContext.Directory.GetSerializer(derivedClass.Id) as StateHasEntryActionSerializer;
+						Debug.Assert(serializer != null, "Cannot find serializer for " + derivedClass.Name + "!");
 						moniker = serializer.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
 					}
 				}
@@ -563,9 +562,9 @@ namespace Company.LanguageSM
 		{
 			// The Id is read through the helper, which receives the source role player, rather
 			// than directly from the reader.
-			string monidId = LanguageSMSerializationHelper.Instance.ReadAttribute(serializationContext, sourceRolePlayer, reader, MonikerAttributeName);
+			string monikerId = LanguageSMSerializationHelper.Instance.ReadAttribute(serializationContext, sourceRolePlayer, reader, MonikerAttributeName);
 			// An absent or empty Id is reported and null is returned, so no reference is created.
-			if (string.IsNullOrEmpty(monidId))
+			if (string.IsNullOrEmpty(monikerId))
 			{
 				LanguageSMSerializationBehaviorSerializationMessages.MissingMoniker(serializationContext, reader, MonikerAttributeName);
 			}
@@ -573,12 +572,12 @@ namespace Company.LanguageSM
 			{
 				try
 				{
-					Guid id = new Guid(monidId);
+					Guid id = new Guid(monikerId);
 					// Ids are rewritten in "D" form, lowercase with hyphens and no braces, so
 					// "{0A1B2C3D-...}" and "0a1b2c3d-..." produce the same key. This is also the
 					// form that Write and CalculateQualifiedName emit.
-					monidId = id.ToString("D", CultureInfo.CurrentCulture);	// Normalize the id for case comparison
-					Moniker moniker = new Moniker(new MonikerKey(monidId, relDomainClassId, StateHasEntryAction.DomainClassId, partition.Store), partition.Store);
+					monikerId = id.ToString("D", CultureInfo.CurrentCulture);	// Normalize the id for case comparison
+					Moniker moniker = new Moniker(new MonikerKey(monikerId, relDomainClassId, StateHasEntryAction.DomainClassId, partition.Store), partition.Store);
 					// The file location and the line and column are kept on the moniker so that a
 					// reference that cannot be resolved later can be reported at its place in the
 					// file.
@@ -595,11 +594,11 @@ namespace Company.LanguageSM
 				}
 				catch (FormatException)
 				{
-					LanguageSMSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, MonikerAttributeName, typeof(Guid), monidId);
+					LanguageSMSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, MonikerAttributeName, typeof(Guid), monikerId);
 				}
 				catch (OverflowException)
 				{
-					LanguageSMSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, MonikerAttributeName, typeof(Guid), monidId);
+					LanguageSMSerializationBehaviorSerializationMessages.InvalidPropertyValue(serializationContext, reader, MonikerAttributeName, typeof(Guid), monikerId);
 				}
 			}
 			return null;
@@ -624,7 +623,7 @@ namespace Company.LanguageSM
 			{
 				foreach (DomainClassInfo derivedClass in classes)
 				{
-					DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer((derivedClass).Id);
+					DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(derivedClass.Id);
 					if (serializer != null)
 					{
 						// A descendant whose serializer gives no moniker tag name gets no entry,
@@ -665,7 +664,7 @@ namespace Company.LanguageSM
 			{
 				throw new ArgumentNullException("element");
 			}
-			Debug.Assert(!(writer == null));
+			Debug.Assert(writer != null);
 			if (writer == null)
 			{
 				throw new ArgumentNullException("writer");
@@ -715,7 +714,7 @@ namespace Company.LanguageSM
 			{
 				throw new ArgumentNullException("element");
 			}
-			Debug.Assert(!(writer == null));
+			Debug.Assert(writer != null);
 			if (writer == null)
 			{
 				throw new ArgumentNullException("writer");
@@ -752,8 +751,8 @@ namespace Company.LanguageSM
 
 			// The target must be set, because its class is looked up without a null check.
 			ModelElement target = targetRelationship.EntryAction;
-			DomainClassXmlSerializer targetSerializer = serializationContext.Directory.GetSerializer((target.GetDomainClass()).Id);
-			Debug.Assert(targetSerializer != null, "Cannot find serializer for " + (target.GetDomainClass()).Name + "!");
+			DomainClassXmlSerializer targetSerializer = serializationContext.Directory.GetSerializer(target.GetDomainClass().Id);
+			Debug.Assert(targetSerializer != null, "Cannot find serializer for " + target.GetDomainClass().Name + "!");
 			// The target is written nested inside the link, before any other nested elements,
 			// which is the order ReadTargetRolePlayer expects when reading.
 			targetSerializer.Write(serializationContext, target, writer);

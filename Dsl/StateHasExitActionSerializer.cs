@@ -398,7 +398,6 @@ namespace Company.LanguageSM
                     id = new global::System.Guid(idStr);
                 }
 
-                global::Microsoft.VisualStudio.Modeling.Partition relationshipPartition = partition;
                 // Both ends start as placeholders because neither role player exists yet;
                 // ReadTargetRolePlayer fills in the exit action end, and the state end is assigned
                 // by the code that reads the owning state.
@@ -408,7 +407,7 @@ namespace Company.LanguageSM
 		};
                 // The Id is passed as a property assignment so the link is created with the saved
                 // identity instead of a newly generated one.
-                return new global::Company.LanguageSM.StateHasExitAction(relationshipPartition, roleAssignments, new global::Microsoft.VisualStudio.Modeling.PropertyAssignment[] { new global::Microsoft.VisualStudio.Modeling.PropertyAssignment(global::Microsoft.VisualStudio.Modeling.ElementFactory.IdPropertyAssignment, id) });
+                return new global::Company.LanguageSM.StateHasExitAction(partition, roleAssignments, new global::Microsoft.VisualStudio.Modeling.PropertyAssignment[] { new global::Microsoft.VisualStudio.Modeling.PropertyAssignment(global::Microsoft.VisualStudio.Modeling.ElementFactory.IdPropertyAssignment, id) });
             }
             catch (global::System.ArgumentNullException)
             {
@@ -749,19 +748,19 @@ namespace Company.LanguageSM
                 LanguageSMSerializationHelper.Instance.WriteExtensions(serializationContext, element, writer);
             }
 
-            global::Company.LanguageSM.StateHasExitAction loc_typedElement = element as global::Company.LanguageSM.StateHasExitAction;
-            global::System.Diagnostics.Debug.Assert(loc_typedElement != null, "Expecting an instance of StateHasExitAction!");
+            global::Company.LanguageSM.StateHasExitAction link = element as global::Company.LanguageSM.StateHasExitAction;
+            global::System.Diagnostics.Debug.Assert(link != null, "Expecting an instance of StateHasExitAction!");
 
             // The exit action is written nested inside the relationship element;
             // ReadTargetRolePlayer expects it as the first child after any extensions.
-            global::Microsoft.VisualStudio.Modeling.ModelElement loc_element = loc_typedElement.ExitAction;
+            global::Microsoft.VisualStudio.Modeling.ModelElement exitAction = link.ExitAction;
 
             // The serializer is chosen by the exit action's actual class, so a derived exit action
             // is written under its own tag and can be recreated by its own serializer.
-            global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(loc_element.GetDomainClass().Id);
-            global::System.Diagnostics.Debug.Assert(serializer != null, "Cannot find serializer for " + loc_element.GetDomainClass().Name + "!");
+            global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(exitAction.GetDomainClass().Id);
+            global::System.Diagnostics.Debug.Assert(serializer != null, "Cannot find serializer for " + exitAction.GetDomainClass().Name + "!");
 
-            serializer.Write(serializationContext, loc_element, writer);
+            serializer.Write(serializationContext, exitAction, writer);
 
             // A failure while writing the exit action stops any further elements, but the end tag
             // below is still written so the XML stays well formed.
@@ -823,12 +822,12 @@ namespace Company.LanguageSM
             if (element == null)
                 throw new global::System.ArgumentNullException("element");
 
-            global::Company.LanguageSM.StateHasExitAction loc_typedElement = element as global::Company.LanguageSM.StateHasExitAction;
-            global::System.Diagnostics.Debug.Assert(loc_typedElement != null, "Expecting an instance of StateHasExitAction!");
+            global::Company.LanguageSM.StateHasExitAction link = element as global::Company.LanguageSM.StateHasExitAction;
+            global::System.Diagnostics.Debug.Assert(link != null, "Expecting an instance of StateHasExitAction!");
 
             // The "D" form gives a fixed 36-character hyphenated Guid text, which
             // CreateMonikerInstance reproduces when it normalises a read reference.
-            return loc_typedElement.Id.ToString("D", global::System.Globalization.CultureInfo.CurrentCulture);
+            return link.Id.ToString("D", global::System.Globalization.CultureInfo.CurrentCulture);
         }
 
         /// <summary>

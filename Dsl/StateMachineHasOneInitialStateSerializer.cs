@@ -757,7 +757,7 @@ namespace Company.LanguageSM
 #endif
 
 			// Write out the moniker element.
-			memberSerializer.WriteMoniker(serializationContext, targetRolePlayer, writer, (ModelElement)link.StateMachine, this);
+			memberSerializer.WriteMoniker(serializationContext, targetRolePlayer, writer, link.StateMachine, this);
 			#endregion
 
 			#region Write Elements

@@ -234,46 +234,38 @@ namespace Company.LanguageSM
 				!reader.EOF &&
 				reader.NodeType == XmlNodeType.Element)
 			{
-				string elementName = reader.LocalName;
-				if (elementName != null)
+				switch (reader.LocalName)
 				{
-					switch (elementName)
-					{
-						case "states":
-							// An empty <states/> has no children to step into; skipping it alone
-							// keeps the reader aligned.
-							if (!reader.IsEmptyElement)
-							{
-								SerializationUtilities.SkipToFirstChild(reader);
-								ReadStateMachineHasStatesInstances(serializationContext, element, reader);
-								// This skips the closing </states> once the inner reader has
-								// consumed its children.
-								SerializationUtilities.Skip(reader);
-							}
-							else
-							{
-								SerializationUtilities.Skip(reader);
-							}
-							break;
-						case "initialState":
-							if (!reader.IsEmptyElement)
-							{
-								SerializationUtilities.SkipToFirstChild(reader);
-								ReadStateMachineHasOneInitialStateInstance(serializationContext, element, reader);
-								SerializationUtilities.Skip(reader);
-							}
-							else
-							{
-								SerializationUtilities.Skip(reader);
-							}
-							break;
-						default:
-							return;
-					}
-				}
-				else
-				{
-					return;
+					case "states":
+						// An empty <states/> has no children to step into; skipping it alone
+						// keeps the reader aligned.
+						if (!reader.IsEmptyElement)
+						{
+							SerializationUtilities.SkipToFirstChild(reader);
+							ReadStateMachineHasStatesInstances(serializationContext, element, reader);
+							// This skips the closing </states> once the inner reader has
+							// consumed its children.
+							SerializationUtilities.Skip(reader);
+						}
+						else
+						{
+							SerializationUtilities.Skip(reader);
+						}
+						break;
+					case "initialState":
+						if (!reader.IsEmptyElement)
+						{
+							SerializationUtilities.SkipToFirstChild(reader);
+							ReadStateMachineHasOneInitialStateInstance(serializationContext, element, reader);
+							SerializationUtilities.Skip(reader);
+						}
+						else
+						{
+							SerializationUtilities.Skip(reader);
+						}
+						break;
+					default:
+						return;
 				}
 			}
 		}
@@ -386,8 +378,8 @@ namespace Company.LanguageSM
 				Debug.Assert(serializer != null, "Cannot find serializer for State!");
 				// The moniker holds only an id reference. The target State is resolved later, so
 				// the referenced state may appear anywhere in the file.
-				Moniker instanceOfState = serializer.TryCreateMonikerInstance(serializationContext, reader, element, StateMachineHasOneInitialState.DomainClassId, element.Partition);
-				if (instanceOfState != null)
+				Moniker initialStateMoniker = serializer.TryCreateMonikerInstance(serializationContext, reader, element, StateMachineHasOneInitialState.DomainClassId, element.Partition);
+				if (initialStateMoniker != null)
 				{
 					// We have a short-hand notation. Expecting full form.
 					LanguageSMSerializationBehaviorSerializationMessages.ExpectingFullFormRelationship(serializationContext, reader, typeof (StateMachineHasOneInitialState));
@@ -395,7 +387,7 @@ namespace Company.LanguageSM
 					// warning, so the initial state is still kept.
 					new StateMachineHasOneInitialState(element.Partition,
 						   new RoleAssignment(StateMachineHasOneInitialState.StateMachineDomainRoleId, element),
-						   new RoleAssignment(StateMachineHasOneInitialState.StateDomainRoleId, instanceOfState));
+						   new RoleAssignment(StateMachineHasOneInitialState.StateDomainRoleId, initialStateMoniker));
 						SerializationUtilities.Skip(reader);
 						return;
 				}
@@ -873,8 +865,7 @@ namespace Company.LanguageSM
 			Debug.Assert(instance != null, "Expecting an instance of StateMachine");
 			if (!serializationContext.Result.Failed)
 			{
-				string attributeValue;
-				attributeValue = instance.Name;
+				string attributeValue = instance.Name;
 				if (!serializationContext.Result.Failed)
 				{
 					// An empty or null name is not written at all. On reading, a missing attribute
@@ -884,8 +875,7 @@ namespace Company.LanguageSM
 			}
 			if (!serializationContext.Result.Failed)
 			{
-				string attributeValue;
-				attributeValue = instance.Comment;
+				string attributeValue = instance.Comment;
 				if (!serializationContext.Result.Failed)
 				{
 					// An empty or null comment is likewise omitted and reads back as unchanged.

@@ -100,7 +100,7 @@ namespace Company.LanguageSM
 			if (element == null)
 				throw new ArgumentNullException("element");
 			Debug.Assert(reader != null);
-			if ((object)reader == null)
+			if (reader == null)
 				throw new ArgumentNullException("reader");
 			#endregion
 			
@@ -288,15 +288,15 @@ namespace Company.LanguageSM
 					// reference; the link is then built from that moniker with this state as
 					// predecessor, and a message records that the full relationship form was
 					// expected.
-					DomainClassXmlSerializer serializer2 = serializationContext.Directory.GetSerializer(State.DomainClassId);
+					DomainClassXmlSerializer stateSerializer = serializationContext.Directory.GetSerializer(State.DomainClassId);
 					#region Assert
-					Debug.Assert(serializer2 != null, "Cannot find serializer for State!");
+					Debug.Assert(stateSerializer != null, "Cannot find serializer for State!");
 					#endregion
-					Moniker instance2 = serializer2.TryCreateMonikerInstance(serializationContext, reader, element, Transition.DomainClassId, element.Partition);
-					if(instance2 != null)
+					Moniker successorMoniker = stateSerializer.TryCreateMonikerInstance(serializationContext, reader, element, Transition.DomainClassId, element.Partition);
+					if(successorMoniker != null)
 					{
 						LanguageSMSerializationBehaviorSerializationMessages.ExpectingFullFormRelationship(serializationContext, reader, typeof(Transition));
-						new Transition(element.Partition, new RoleAssignment(Transition.PredecessorDomainRoleId, element), new RoleAssignment(Transition.SuccessorDomainRoleId, instance2));
+						new Transition(element.Partition, new RoleAssignment(Transition.PredecessorDomainRoleId, element), new RoleAssignment(Transition.SuccessorDomainRoleId, successorMoniker));
 						// The moniker element has been consumed by the moniker creation only as
 						// far as its attributes, so the reader is moved past it here; otherwise
 						// the loop would see the same element again.
@@ -330,24 +330,24 @@ namespace Company.LanguageSM
 				}
 				else
 				{
-					DomainClassXmlSerializer serializer2 = serializationContext.Directory.GetSerializer(EntryAction.DomainClassId);
+					DomainClassXmlSerializer entryActionSerializer = serializationContext.Directory.GetSerializer(EntryAction.DomainClassId);
 					#region Assert
-					Debug.Assert(serializer2 != null, "Cannot find serializer for EntryAction!");
+					Debug.Assert(entryActionSerializer != null, "Cannot find serializer for EntryAction!");
 					#endregion
 					// When the child is an EntryAction without its relationship wrapper, the
 					// action is still accepted: it is added to this state's entry actions first,
 					// then read, and a message records that the full relationship form was
 					// expected.
-					EntryAction instance2 = serializer2.TryCreateInstance(serializationContext, reader, element.Partition) as EntryAction;
-					if(instance2 != null)
+					EntryAction newEntryAction = entryActionSerializer.TryCreateInstance(serializationContext, reader, element.Partition) as EntryAction;
+					if(newEntryAction != null)
 					{
 						LanguageSMSerializationBehaviorSerializationMessages.ExpectingFullFormRelationship(serializationContext, reader, typeof(StateHasEntryAction));
-						element.EntryAction.Add(instance2);
-						serializer = serializationContext.Directory.GetSerializer(instance2.GetDomainClass().Id);
+						element.EntryAction.Add(newEntryAction);
+						serializer = serializationContext.Directory.GetSerializer(newEntryAction.GetDomainClass().Id);
 						#region Assert
-						Debug.Assert(serializer != null, "Cannot find serializer for " + instance2.GetDomainClass().Name + "!");
+						Debug.Assert(serializer != null, "Cannot find serializer for " + newEntryAction.GetDomainClass().Name + "!");
 						#endregion
-						serializer.Read(serializationContext, instance2, reader);
+						serializer.Read(serializationContext, newEntryAction, reader);
 					}
 					else 
 						SerializationUtilities.Skip(reader);
@@ -377,23 +377,23 @@ namespace Company.LanguageSM
 				}
 				else
 				{
-					DomainClassXmlSerializer serializer2 = serializationContext.Directory.GetSerializer(ExitAction.DomainClassId);
+					DomainClassXmlSerializer exitActionSerializer = serializationContext.Directory.GetSerializer(ExitAction.DomainClassId);
 					#region Assert
-					Debug.Assert(serializer2 != null, "Cannot find serializer for ExitAction!");
+					Debug.Assert(exitActionSerializer != null, "Cannot find serializer for ExitAction!");
 					#endregion
 					// As with entry actions, a bare ExitAction is accepted: it is attached to this
 					// state before it is read, and a message records the missing relationship
 					// form.
-					ExitAction instance2 = serializer2.TryCreateInstance(serializationContext, reader, element.Partition) as ExitAction;
-					if(instance2 != null)
+					ExitAction newExitAction = exitActionSerializer.TryCreateInstance(serializationContext, reader, element.Partition) as ExitAction;
+					if(newExitAction != null)
 					{
 						LanguageSMSerializationBehaviorSerializationMessages.ExpectingFullFormRelationship(serializationContext, reader, typeof(StateHasExitAction));
-						element.ExitAction.Add(instance2);
-						serializer = serializationContext.Directory.GetSerializer(instance2.GetDomainClass().Id);
+						element.ExitAction.Add(newExitAction);
+						serializer = serializationContext.Directory.GetSerializer(newExitAction.GetDomainClass().Id);
 						#region Assert
-						Debug.Assert(serializer != null, "Cannot find serializer for " + instance2.GetDomainClass().Name + "!");
+						Debug.Assert(serializer != null, "Cannot find serializer for " + newExitAction.GetDomainClass().Name + "!");
 						#endregion
-						serializer.Read(serializationContext, instance2, reader);
+						serializer.Read(serializationContext, newExitAction, reader);
 					}
 					else 
 						SerializationUtilities.Skip(reader);
@@ -420,7 +420,7 @@ namespace Company.LanguageSM
 			if (serializationContext == null)
 				throw new ArgumentNullException("serializationContext");
 			Debug.Assert(reader != null);
-			if ((object)reader == null)
+			if (reader == null)
 				throw new ArgumentNullException("reader");
 			Debug.Assert(partition != null);
 			if (partition == null)
@@ -445,14 +445,14 @@ namespace Company.LanguageSM
 					if (this.derivedClasses == null)
 						ConstructDerivedClassesLookupTable(serializationContext, partition.DomainDataDirectory);
 					Debug.Assert(this.derivedClasses != null);
-					DomainClassInfo domainClassInstance = null;
+					DomainClassInfo derivedClass = null;
 					// A tag that matches no derived class leaves the result null; the caller then
 					// treats the element as not being a State.
-					if (this.derivedClasses.TryGetValue(xmlTagName, out domainClassInstance) && domainClassInstance != null) // found a derived class
+					if (this.derivedClasses.TryGetValue(xmlTagName, out derivedClass) && derivedClass != null) // found a derived class
 					{
-						StateSerializer serializer = serializationContext.Directory.GetSerializer(domainClassInstance.Id) as StateSerializer;
+						StateSerializer serializer = serializationContext.Directory.GetSerializer(derivedClass.Id) as StateSerializer;
 						#region Assert
-						Debug.Assert(serializer != null, "Cannot find serializer for " + domainClassInstance.Name + "!");
+						Debug.Assert(serializer != null, "Cannot find serializer for " + derivedClass.Name + "!");
 						#endregion
 						newElement = serializer.CreateInstance(serializationContext, reader, partition);
 					}
@@ -530,15 +530,15 @@ namespace Company.LanguageSM
 			#region Assert
 			Debug.Assert(domainClass != null, "Cannot find DomainClassInfo for ModelRoot!");
 			#endregion
-			ReadOnlyCollection<DomainClassInfo> derivedClasses = domainClass.AllDescendants; 
-			if (derivedClasses != null)
+			ReadOnlyCollection<DomainClassInfo> allDerivedClasses = domainClass.AllDescendants; 
+			if (allDerivedClasses != null)
 			{
-				foreach (DomainClassInfo derivedClass in derivedClasses)
+				foreach (DomainClassInfo derivedClass in allDerivedClasses)
 				{
-					Type classInstance = derivedClass.ImplementationClass;
+					Type implementationClass = derivedClass.ImplementationClass;
 					// Abstract classes are left out because no instance of them can be created
 					// from a tag.
-					if (!classInstance.IsAbstract)
+					if (!implementationClass.IsAbstract)
 					{
 						DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(derivedClass.Id);
 						if (serializer != null)
@@ -574,7 +574,7 @@ namespace Company.LanguageSM
 			if (serializationContext == null)
 				throw new ArgumentNullException("serializationContext");
 			Debug.Assert(reader != null);
-			if ((object)reader == null)
+			if (reader == null)
 				throw new ArgumentNullException("reader");
 			Debug.Assert(sourceRolePlayer != null);
 			if (sourceRolePlayer == null)
@@ -598,12 +598,12 @@ namespace Company.LanguageSM
 					if (this.derivedClassMonikers == null)
 						ConstructDerivedClassMonikersLookupTable(serializationContext, partition.DomainDataDirectory);
 					Debug.Assert(this.derivedClassMonikers != null);
-					DomainClassInfo domainClassInstance = null;
-					if (this.derivedClassMonikers.TryGetValue(xmlTagName, out domainClassInstance) && domainClassInstance != null) // found a derived class
+					DomainClassInfo derivedClass = null;
+					if (this.derivedClassMonikers.TryGetValue(xmlTagName, out derivedClass) && derivedClass != null) // found a derived class
 					{
-						StateSerializer serializer = serializationContext.Directory.GetSerializer(domainClassInstance.Id) as StateSerializer;
+						StateSerializer serializer = serializationContext.Directory.GetSerializer(derivedClass.Id) as StateSerializer;
 						#region Assert
-						Debug.Assert(serializer != null, "Cannot find serializer for " + domainClassInstance.Name + "!");
+						Debug.Assert(serializer != null, "Cannot find serializer for " + derivedClass.Name + "!");
 						#endregion
 						newMoniker = serializer.CreateMonikerInstance(serializationContext, reader, sourceRolePlayer, relDomainClassId, partition);
 					}
@@ -678,10 +678,10 @@ namespace Company.LanguageSM
 			#region Assert
 			Debug.Assert(domainClass != null, "Cannot find DomainClassInfo for ModelRoot!");
 			#endregion
-			ReadOnlyCollection<DomainClassInfo> derivedClasses = domainClass.AllDescendants; 
-			if (derivedClasses != null)
+			ReadOnlyCollection<DomainClassInfo> allDerivedClasses = domainClass.AllDescendants; 
+			if (allDerivedClasses != null)
 			{
-				foreach (DomainClassInfo derivedClass in derivedClasses)
+				foreach (DomainClassInfo derivedClass in allDerivedClasses)
 				{
 					DomainClassXmlSerializer serializer = serializationContext.Directory.GetSerializer(derivedClass.Id);
 					if (serializer != null)
@@ -719,7 +719,7 @@ namespace Company.LanguageSM
 			if (element == null)
 				throw new ArgumentNullException("element");
 			Debug.Assert(writer != null);
-			if ((object)writer == null)
+			if (writer == null)
 				throw new ArgumentNullException("writer");
 			Debug.Assert(sourceRolePlayer != null);
 			if (sourceRolePlayer == null)
@@ -759,7 +759,7 @@ namespace Company.LanguageSM
 			if (element == null)
 				throw new ArgumentNullException("element");
 			Debug.Assert(writer != null);
-			if ((object)writer == null)
+			if (writer == null)
 				throw new ArgumentNullException("writer");
 			#endregion
 			
@@ -930,7 +930,7 @@ namespace Company.LanguageSM
 			State elementInstance = element as State;
 			Debug.Assert(elementInstance != null, "Expecting an instance of State!");
 			string nameAttributeValue = elementInstance.Name;
-			string retVal = null;
+			string parentQualifiedName = null;
 			// The qualified name is the owning machine's name followed by the state name. For
 			// example, a machine name "M" that is not fully qualified gives "/M/S" for state "S",
 			// while a fully qualified machine name "/M" gives "/M/S". With no owner, or when the
@@ -942,22 +942,22 @@ namespace Company.LanguageSM
                 #region Assert
                 Debug.Assert(serializer != null, "Cannot find serializer for " + parent.GetDomainClass().Name + "!");
                 #endregion
-				retVal = serializer.CalculateQualifiedName(directory, parent);
+				parentQualifiedName = serializer.CalculateQualifiedName(directory, parent);
 			}
 			// An empty or null parent name is treated as the root, so the name is taken directly
 			// under "/".
-			if (string.IsNullOrEmpty(retVal))
+			if (string.IsNullOrEmpty(parentQualifiedName))
 			{
                 // root or no containment path reach to root, use name directly
 				return string.Format(CultureInfo.CurrentCulture, "/{0}", nameAttributeValue);
 			}
-            else if (SimpleMonikerResolver.IsFullyQualified(retVal))
+            else if (SimpleMonikerResolver.IsFullyQualified(parentQualifiedName))
 			{
-				return string.Format(CultureInfo.CurrentCulture, "{0}/{1}", retVal, nameAttributeValue);
+				return string.Format(CultureInfo.CurrentCulture, "{0}/{1}", parentQualifiedName, nameAttributeValue);
 			}
             else
             {
-				return string.Format(CultureInfo.CurrentCulture, "/{0}/{1}", retVal, nameAttributeValue);
+				return string.Format(CultureInfo.CurrentCulture, "/{0}/{1}", parentQualifiedName, nameAttributeValue);
             }
 		}
 		#endregion // CalculateQualifiedName

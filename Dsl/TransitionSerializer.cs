@@ -97,7 +97,7 @@ namespace Company.LanguageSM
 					// Extensions are read before the target role player. ReadTargetRolePlayer
 					// consumes child elements until the first one that yields a moniker, so
 					// extension content must already be past.
-					LanguageSMSerializationHelper.Instance.ReadExtensions(serializationContext, (global::Microsoft.VisualStudio.Modeling.ModelElement)element, reader);
+					LanguageSMSerializationHelper.Instance.ReadExtensions(serializationContext, element, reader);
 					// Read the child relationships and embedded elements that do not require any handling.
 					this.ReadTargetRolePlayer(serializationContext, element, reader);
 					// Read the child nodes.
@@ -149,7 +149,7 @@ namespace Company.LanguageSM
 			while(!serializationContext.Result.Failed && !reader.EOF && (reader.NodeType == global::System.Xml.XmlNodeType.Element))
 			{
 				// Iterate over all candidate monikers for this role player's type. If we find one that matches, use it.
-				targetMoniker = targetSerializer.TryCreateMonikerInstance(serializationContext, reader, (global::Microsoft.VisualStudio.Modeling.ModelElement)(((global::Company.LanguageSM.Transition)element)).Predecessor, global::Company.LanguageSM.Transition.DomainClassId, element.Partition);
+				targetMoniker = targetSerializer.TryCreateMonikerInstance(serializationContext, reader, ((global::Company.LanguageSM.Transition)element).Predecessor, global::Company.LanguageSM.Transition.DomainClassId, element.Partition);
 				if (targetMoniker != null)
 				{
 					// Only a moniker is recorded for the successor role here, not a State
@@ -405,14 +405,14 @@ namespace Company.LanguageSM
 						global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer derivedSerializer = serializationContext.Directory.GetSerializer(derivedClass.Id);
 						if (derivedSerializer != null)
 						{
-							string monikerTagName = derivedSerializer.XmlTagName;
-							if (!string.IsNullOrEmpty(monikerTagName))
+							string xmlTagName = derivedSerializer.XmlTagName;
+							if (!string.IsNullOrEmpty(xmlTagName))
 							{
 								// Two descendants sharing a tag only trip the assert in debug
 								// builds. In release builds Dictionary.Add throws
 								// ArgumentException on the duplicate.
-								global::System.Diagnostics.Debug.Assert(!derivedClasses.ContainsKey(monikerTagName));
-								derivedClasses.Add(monikerTagName, derivedClass);
+								global::System.Diagnostics.Debug.Assert(!derivedClasses.ContainsKey(xmlTagName));
+								derivedClasses.Add(xmlTagName, derivedClass);
 							}
 						}
 					}
@@ -609,11 +609,11 @@ namespace Company.LanguageSM
 			// A successor is required. A null Successor throws at GetDomainClass, since there is
 			// no check.
 			global::Microsoft.VisualStudio.Modeling.ModelElement state = instanceOfTransition.Successor;
-			global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer moniker1Serializer = serializationContext.Directory.GetSerializer(state.GetDomainClass().Id);
-			global::System.Diagnostics.Debug.Assert(moniker1Serializer != null, "Cannot find serializer for " + state.GetDomainClass().Name + "!");
+			global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer successorSerializer = serializationContext.Directory.GetSerializer(state.GetDomainClass().Id);
+			global::System.Diagnostics.Debug.Assert(successorSerializer != null, "Cannot find serializer for " + state.GetDomainClass().Name + "!");
 			// The target is written as a moniker before any other child, because
 			// ReadTargetRolePlayer expects it first among the children after the extensions.
-			moniker1Serializer.WriteMoniker(serializationContext, state, writer, instanceOfTransition.Predecessor, this);
+			successorSerializer.WriteMoniker(serializationContext, state, writer, instanceOfTransition.Predecessor, this);
 			// Serialize the known embedded elements and relationships.
 			if (!serializationContext.Result.Failed)
 			{
@@ -738,10 +738,10 @@ namespace Company.LanguageSM
 				// A relative string is prefixed with the source state's qualifier. For example,
 				// qualifier "Q" and string "n" give the key "Q/n", and an empty qualifier gives
 				// "/n".
-				global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer moniker1Serializer = serializationContext.Directory.GetSerializer(sourceElement.GetDomainClass().Id);
-				global::System.Diagnostics.Debug.Assert(moniker1Serializer != null, "Cannot find serializer for " + sourceElement.GetDomainClass().Name + "!");
-				string moniker1MonikerQualifier = moniker1Serializer.GetMonikerQualifier(serializationContext.Directory, sourceElement);
-				monikerKey = new global::Microsoft.VisualStudio.Modeling.MonikerKey(string.Format(global::System.Globalization.CultureInfo.CurrentCulture, "{0}/{1}", moniker1MonikerQualifier, monikerString), global::Company.LanguageSM.Transition.DomainClassId, domainClassId, store);
+				global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer sourceSerializer = serializationContext.Directory.GetSerializer(sourceElement.GetDomainClass().Id);
+				global::System.Diagnostics.Debug.Assert(sourceSerializer != null, "Cannot find serializer for " + sourceElement.GetDomainClass().Name + "!");
+				string sourceQualifier = sourceSerializer.GetMonikerQualifier(serializationContext.Directory, sourceElement);
+				monikerKey = new global::Microsoft.VisualStudio.Modeling.MonikerKey(string.Format(global::System.Globalization.CultureInfo.CurrentCulture, "{0}/{1}", sourceQualifier, monikerString), global::Company.LanguageSM.Transition.DomainClassId, domainClassId, store);
 			}
 			return new global::Microsoft.VisualStudio.Modeling.Moniker(monikerKey, store);
 		}
@@ -762,7 +762,7 @@ namespace Company.LanguageSM
 			global::System.Diagnostics.Debug.Assert(targetElement is global::Company.LanguageSM.State,  "Expecting an instance of State!");
 			global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer targetElementSerializer = serializationContext.Directory.GetSerializer(targetElement.GetDomainClass().Id);
 			global::System.Diagnostics.Debug.Assert(targetElementSerializer != null, "Cannot find serializer for " + targetElement.GetDomainClass().Name + "!");
-			string targetObject = targetElementSerializer.CalculateQualifiedName(serializationContext.Directory, targetElement);
+			string targetQualifiedName = targetElementSerializer.CalculateQualifiedName(serializationContext.Directory, targetElement);
 			string monikerSuffixQualifier = targetElementSerializer.GetMonikerQualifier(serializationContext.Directory, targetElement);
 			// The reference is shortened only when the target has a qualifier equal to the
 			// source's. For example, target "Q/n" with qualifier "Q" becomes "n", unless "n" would
@@ -771,17 +771,17 @@ namespace Company.LanguageSM
 			{
 				global::Microsoft.VisualStudio.Modeling.DomainClassXmlSerializer sourceElementSerializer = serializationContext.Directory.GetSerializer(sourceElement.GetDomainClass().Id);
 				global::System.Diagnostics.Debug.Assert(sourceElementSerializer != null, "Cannot find serializer for " + sourceElement.GetDomainClass().Name + "!");
-				string advanceQualifier = sourceElementSerializer.GetMonikerQualifier(serializationContext.Directory, sourceElement);
-				if (string.Compare(monikerSuffixQualifier, advanceQualifier, global::System.StringComparison.CurrentCulture) == 0)
+				string sourceQualifier = sourceElementSerializer.GetMonikerQualifier(serializationContext.Directory, sourceElement);
+				if (string.Compare(monikerSuffixQualifier, sourceQualifier, global::System.StringComparison.CurrentCulture) == 0)
 				{
-					global::System.Diagnostics.Debug.Assert(targetObject.StartsWith(monikerSuffixQualifier + "/", global::System.StringComparison.CurrentCulture));
+					global::System.Diagnostics.Debug.Assert(targetQualifiedName.StartsWith(monikerSuffixQualifier + "/", global::System.StringComparison.CurrentCulture));
 					// The +1 drops the "/" separator between the qualifier and the suffix.
-					string suffix = targetObject.Substring(monikerSuffixQualifier.Length + 1);
-					if (!global::Microsoft.VisualStudio.Modeling.SimpleMonikerResolver.IsFullyQualified(suffix)) targetObject = suffix;
+					string suffix = targetQualifiedName.Substring(monikerSuffixQualifier.Length + 1);
+					if (!global::Microsoft.VisualStudio.Modeling.SimpleMonikerResolver.IsFullyQualified(suffix)) targetQualifiedName = suffix;
 				}
 			}
 			// Without a shared qualifier, the full qualified name of the target is returned.
-			return targetObject;
+			return targetQualifiedName;
 		}
 		#endregion
 		/// <summary>
