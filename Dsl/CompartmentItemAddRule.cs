@@ -41,21 +41,21 @@ namespace Company.LanguageSM
 				return;
 			}
 
-			IEnumerable shapesToUpdate;
+			IEnumerable affectedElements;
 			
 			// Entry and exit links are checked separately so each refreshes only its own
 			// compartment on the StateShape.
 			if (e.ModelElement is StateHasEntryAction)
 			{
-				shapesToUpdate = GetStateForStateShapeEntryActionsFromLastLink((StateHasEntryAction)e.ModelElement);
+				affectedElements = GetStateForStateShapeEntryActionsFromLastLink((StateHasEntryAction)e.ModelElement);
 				// The compartment name must equal the CompartmentId in the shape's mappings, or
 				// nothing is updated.
-				UpdateCompartments(shapesToUpdate, typeof(StateShape), "EntryActions", repaintOnly);
+				UpdateCompartments(affectedElements, typeof(StateShape), "EntryActions", repaintOnly);
 			}
 			if (e.ModelElement is StateHasExitAction)
 			{
-				shapesToUpdate = GetStateForStateShapeExitActionsFromLastLink((StateHasExitAction)e.ModelElement);
-				UpdateCompartments(shapesToUpdate, typeof(StateShape), "ExitActions", repaintOnly);
+				affectedElements = GetStateForStateShapeExitActionsFromLastLink((StateHasExitAction)e.ModelElement);
+				UpdateCompartments(affectedElements, typeof(StateShape), "ExitActions", repaintOnly);
 			}
 		}
 		#endregion

@@ -38,19 +38,19 @@ namespace Company.LanguageSM
 
 			// The deleted link still reports its State role player, so the owning state can be
 			// found for the refresh.
-			ICollection shapesToUpdate;
+			ICollection affectedElements;
 
 			if (e.ModelElement is StateHasEntryAction)
 			{
 				// Reuses the add rule's lookup and update helpers, so add and delete refresh the
 				// same compartment the same way.
-				shapesToUpdate = CompartmentItemAddRule.GetStateForStateShapeEntryActionsFromLastLink((StateHasEntryAction)e.ModelElement);
-				CompartmentItemAddRule.UpdateCompartments(shapesToUpdate, typeof(StateShape), "EntryActions", repaintOnly);
+				affectedElements = CompartmentItemAddRule.GetStateForStateShapeEntryActionsFromLastLink((StateHasEntryAction)e.ModelElement);
+				CompartmentItemAddRule.UpdateCompartments(affectedElements, typeof(StateShape), "EntryActions", repaintOnly);
 			}
 			if (e.ModelElement is StateHasExitAction)
 			{
-				shapesToUpdate = CompartmentItemAddRule.GetStateForStateShapeExitActionsFromLastLink((StateHasExitAction)e.ModelElement);
-				CompartmentItemAddRule.UpdateCompartments(shapesToUpdate, typeof(StateShape), "ExitActions", repaintOnly);
+				affectedElements = CompartmentItemAddRule.GetStateForStateShapeExitActionsFromLastLink((StateHasExitAction)e.ModelElement);
+				CompartmentItemAddRule.UpdateCompartments(affectedElements, typeof(StateShape), "ExitActions", repaintOnly);
 			}
 		}
 		#endregion

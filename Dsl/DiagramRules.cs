@@ -83,20 +83,20 @@ namespace Company.LanguageSM
 		{
 			// The state's owning machine is the diagram's subject, so its shape is what the
 			// state's shape gets added under.
-			StateMachine target = root.StateMachine;
-			if (target == null)
+			StateMachine parentElement = root.StateMachine;
+			if (parentElement == null)
 				return null;
-			return target;
+			return parentElement;
 		}
 
 		private static ModelElement GetParentForRelationship(ElementLink elementLink)
 		{
-			ReadOnlyCollection<ModelElement> relatedLinks = elementLink.LinkedElements;
+			ReadOnlyCollection<ModelElement> linkedElements = elementLink.LinkedElements;
 			// Only binary links are handled; any other arity yields null and no connector.
-			if (relatedLinks.Count == 2)
+			if (linkedElements.Count == 2)
 			{
-				ModelElement source = relatedLinks[0];
-				ModelElement target = relatedLinks[1];
+				ModelElement source = linkedElements[0];
+				ModelElement target = linkedElements[1];
 
 				ShapeElement sourceShape = source as ShapeElement;
 				ShapeElement targetShape = target as ShapeElement;

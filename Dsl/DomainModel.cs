@@ -99,7 +99,7 @@ namespace Company.LanguageSM
 			/// </summary>
 			public sealed override string GetValue(global::Company.LanguageSM.StateMachine element)
 			{
-				if(((global::Company.LanguageSM.StateMachine)(element)) == null)
+				if(element == null)
 				{
 					throw new global::System.ArgumentNullException("element");
 				}
@@ -111,7 +111,7 @@ namespace Company.LanguageSM
 			/// </summary>
 			public sealed override void SetValue(global::Company.LanguageSM.StateMachine element, string newValue)
 			{
-				if(((global::Company.LanguageSM.StateMachine)(element)) == null)
+				if(element == null)
 				{
 					throw new global::System.ArgumentNullException("element");
 				}
@@ -189,7 +189,7 @@ namespace Company.LanguageSM
 			/// </summary>
 			public sealed override string GetValue(global::Company.LanguageSM.StateMachine element)
 			{
-				if(((global::Company.LanguageSM.StateMachine)(element)) == null)
+				if(element == null)
 				{
 					throw new global::System.ArgumentNullException("element");
 				}
@@ -201,7 +201,7 @@ namespace Company.LanguageSM
 			/// </summary>
 			public sealed override void SetValue(global::Company.LanguageSM.StateMachine element, string newValue)
 			{
-				if(((global::Company.LanguageSM.StateMachine)(element)) == null)
+				if(element == null)
 				{
 					throw new global::System.ArgumentNullException("element");
 				}
@@ -274,7 +274,7 @@ namespace Company.LanguageSM
 		/// <returns>true if the elementGroupPrototype can be merged; otherwise, false.</returns>
 		protected override bool CanMerge(Microsoft.VisualStudio.Modeling.ProtoElementBase rootElement, Microsoft.VisualStudio.Modeling.ElementGroupPrototype elementGroupPrototype)
 		{
-			if (((global::Microsoft.VisualStudio.Modeling.ElementGroupPrototype)(elementGroupPrototype)) == null)
+			if (elementGroupPrototype == null)
 			{
 				throw new global::System.ArgumentNullException("elementGroupPrototype");
 			}
@@ -301,7 +301,7 @@ namespace Company.LanguageSM
 		/// <param name="elementGroup">A group containing the merged shape.</param>
 		protected override void MergeRelate(Microsoft.VisualStudio.Modeling.ModelElement sourceElement, Microsoft.VisualStudio.Modeling.ElementGroup elementGroup)
 		{
-			if (((global::Microsoft.VisualStudio.Modeling.ModelElement)(sourceElement)) == null)
+			if (sourceElement == null)
 			{
 				throw new global::System.ArgumentNullException("sourceElement");
 			}
@@ -333,7 +333,7 @@ namespace Company.LanguageSM
 		/// <param name="sourceElement">The element to disconnect.</param>
 		protected override void MergeDisconnect(Microsoft.VisualStudio.Modeling.ModelElement sourceElement)
 		{
-			if (((global::Microsoft.VisualStudio.Modeling.ModelElement)(sourceElement)) == null)
+			if (sourceElement == null)
 			{
 				throw new global::System.ArgumentNullException("sourceElement");
 			}
@@ -383,20 +383,20 @@ namespace Company.LanguageSM
 			//1. get the monikerResolver for the current DomainModel
 			System.Collections.Generic.IDictionary<global::System.Guid, global::Microsoft.VisualStudio.Modeling.IMonikerResolver> resolvers = LanguageSMSerializationHelper.Instance.GetMonikerResolvers(this.Store);
 			//2. go through all the elements in the model store corresponding to this DomainModel
-			global::Microsoft.VisualStudio.Modeling.IMonikerResolver TempMonikerResolver;
+			global::Microsoft.VisualStudio.Modeling.IMonikerResolver monikerResolver;
 			// Visits every element in the store, not just the states of this machine, so the cost
 			// grows with the whole model.
 			foreach (global::Microsoft.VisualStudio.Modeling.ModelElement modelElement in this.Store.ElementDirectory.AllElements)
 			{
-				global::System.Guid DomainModelId = modelElement.GetDomainClass().DomainModel.Id;
+				global::System.Guid domainModelId = modelElement.GetDomainClass().DomainModel.Id;
 
-				TempMonikerResolver = null;
+				monikerResolver = null;
 				// Only elements whose domain model has a registered, non-null resolver are
 				// checked. Elements from other domain models in the same store are skipped
 				// silently.
-				if (resolvers.TryGetValue(DomainModelId, out TempMonikerResolver) && TempMonikerResolver != null)
+				if (resolvers.TryGetValue(domainModelId, out monikerResolver) && monikerResolver != null)
 				{
-					global::Microsoft.VisualStudio.Modeling.SimpleMonikerResolver simpleMonikerResolver = TempMonikerResolver as global::Microsoft.VisualStudio.Modeling.SimpleMonikerResolver;
+					global::Microsoft.VisualStudio.Modeling.SimpleMonikerResolver simpleMonikerResolver = monikerResolver as global::Microsoft.VisualStudio.Modeling.SimpleMonikerResolver;
 
 					if (simpleMonikerResolver != null)
 					{
@@ -423,8 +423,7 @@ namespace Company.LanguageSM
 			// itself from the previous run.
 			foreach (global::Microsoft.VisualStudio.Modeling.IMonikerResolver resolver in resolvers.Values)
 			{
-				TempMonikerResolver = resolver;
-				global::Microsoft.VisualStudio.Modeling.SimpleMonikerResolver simpleMonikerResolver = TempMonikerResolver as global::Microsoft.VisualStudio.Modeling.SimpleMonikerResolver;
+				global::Microsoft.VisualStudio.Modeling.SimpleMonikerResolver simpleMonikerResolver = resolver as global::Microsoft.VisualStudio.Modeling.SimpleMonikerResolver;
 				if (simpleMonikerResolver != null)
 					simpleMonikerResolver.Reset();
 			}
@@ -562,7 +561,7 @@ namespace Company.LanguageSM
 			/// </summary>
 			public sealed override string GetValue(global::Company.LanguageSM.State element)
 			{
-				if(((global::Company.LanguageSM.State)(element)) == null)
+				if(element == null)
 				{
 					throw new global::System.ArgumentNullException("element");
 				}
@@ -574,7 +573,7 @@ namespace Company.LanguageSM
 			/// </summary>
 			public sealed override void SetValue(global::Company.LanguageSM.State element, string newValue)
 			{
-				if(((global::Company.LanguageSM.State)(element)) == null)
+				if(element == null)
 				{
 					throw new global::System.ArgumentNullException("element");
 				}
@@ -652,7 +651,7 @@ namespace Company.LanguageSM
 			/// </summary>
 			public sealed override global::Company.LanguageSM.StateKind GetValue(global::Company.LanguageSM.State element)
 			{
-				if(((global::Company.LanguageSM.State)(element)) == null)
+				if(element == null)
 				{
 					throw new global::System.ArgumentNullException("element");
 				}
@@ -664,7 +663,7 @@ namespace Company.LanguageSM
 			/// </summary>
 			public sealed override void SetValue(global::Company.LanguageSM.State element, global::Company.LanguageSM.StateKind newValue)
 			{
-				if(((global::Company.LanguageSM.State)(element)) == null)
+				if(element == null)
 				{
 					throw new global::System.ArgumentNullException("element");
 				}
@@ -781,7 +780,7 @@ namespace Company.LanguageSM
 		/// <returns>true if the elementGroupPrototype can be merged; otherwise, false.</returns>
 		protected override bool CanMerge(Microsoft.VisualStudio.Modeling.ProtoElementBase rootElement, Microsoft.VisualStudio.Modeling.ElementGroupPrototype elementGroupPrototype)
 		{
-			if (((global::Microsoft.VisualStudio.Modeling.ElementGroupPrototype)(elementGroupPrototype)) == null)
+			if (elementGroupPrototype == null)
 			{
 				throw new global::System.ArgumentNullException("elementGroupPrototype");
 			}
@@ -813,7 +812,7 @@ namespace Company.LanguageSM
 		/// <param name="elementGroup">A group containing the merged shape.</param>
 		protected override void MergeRelate(Microsoft.VisualStudio.Modeling.ModelElement sourceElement, Microsoft.VisualStudio.Modeling.ElementGroup elementGroup)
 		{
-			if (((global::Microsoft.VisualStudio.Modeling.ModelElement)(sourceElement)) == null)
+			if (sourceElement == null)
 			{
 				throw new global::System.ArgumentNullException("sourceElement");
 			}
@@ -852,7 +851,7 @@ namespace Company.LanguageSM
 		/// <param name="sourceElement">The element to disconnect.</param>
 		protected override void MergeDisconnect(Microsoft.VisualStudio.Modeling.ModelElement sourceElement)
 		{
-			if (((global::Microsoft.VisualStudio.Modeling.ModelElement)(sourceElement)) == null)
+			if (sourceElement == null)
 			{
 				throw new global::System.ArgumentNullException("sourceElement");
 			}

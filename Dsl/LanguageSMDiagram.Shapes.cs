@@ -20,7 +20,7 @@ namespace Company.LanguageSM
 		/// </summary>
 		private static global::System.ComponentModel.ToolboxItemFilterAttribute[] toolboxFilters = new global::System.ComponentModel.ToolboxItemFilterAttribute[]
 		{
-			new global::System.ComponentModel.ToolboxItemFilterAttribute("LanguageSM.1.0", global::System.ComponentModel.ToolboxItemFilterType.Require),
+			new global::System.ComponentModel.ToolboxItemFilterAttribute(global::Company.LanguageSM.LanguageSMToolboxHelper.ToolboxFilterString, global::System.ComponentModel.ToolboxItemFilterType.Require),
 		};
 		#endregion
 	
@@ -334,17 +334,17 @@ namespace Company.LanguageSM
 
 				// The filter string must match the toolbox item's filter exactly as spelled for
 				// the connect tool to activate.
-				if (SelectedToolboxItemSupportsFilterString(activeView, "Tansition.1.0"))
+				if (SelectedToolboxItemSupportsFilterString(activeView, LanguageSMToolboxHelper.TansitionFilterString))
 				{
 					// The connect action is created once per diagram and reused, so its
 					// deactivation handler is attached only once.
-					if (tansitionConnectAction == null)
+					if (transitionConnectAction == null)
 					{
-						tansitionConnectAction = new TansitionConnectAction(this);
-						tansitionConnectAction.MouseActionDeactivated += new MouseAction.MouseActionDeactivatedEventHandler(OnConnectActionDeactivated);
+						transitionConnectAction = new TransitionConnectAction(this);
+						transitionConnectAction.MouseActionDeactivated += new MouseAction.MouseActionDeactivatedEventHandler(OnConnectActionDeactivated);
 					}
 
-					action = tansitionConnectAction;
+					action = transitionConnectAction;
 				}
 				else
 				{
@@ -371,7 +371,7 @@ namespace Company.LanguageSM
 		}
 
 		private bool changingMouseAction;
-		private TansitionConnectAction tansitionConnectAction;
+		private TransitionConnectAction transitionConnectAction;
 
 		void OnConnectActionDeactivated(object sender, DiagramEventArgs e)
 		{
@@ -410,10 +410,10 @@ namespace Company.LanguageSM
 			{
 				if (disposing)
 				{
-					if (this.tansitionConnectAction != null)
+					if (this.transitionConnectAction != null)
 					{
-						this.tansitionConnectAction.Dispose();
-						this.tansitionConnectAction = null;
+						this.transitionConnectAction.Dispose();
+						this.transitionConnectAction = null;
 					}
 					// Without unsubscribing, the store would keep this diagram alive through its
 					// event handlers.

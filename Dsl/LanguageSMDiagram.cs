@@ -70,17 +70,17 @@ namespace Company.LanguageSM
 				global::Microsoft.VisualStudio.Modeling.Diagrams.ShapeElement.FindDecorator(parentShape.Decorators, "NameDecorator").AssociateValueWith(parentShape.Store, nameFieldShapeNameDecoratorAssociatedPropertyInfo);
 				// Start and stop icons both key off the Kind property; only their filtering values
 				// differ.
-				global::Microsoft.VisualStudio.Modeling.Diagrams.AssociatedPropertyInfo knindFieldShapeStartIconDecoratorAssociatedPropertyInfo = new global::Microsoft.VisualStudio.Modeling.Diagrams.AssociatedPropertyInfo(global::Company.LanguageSM.State.KindDomainPropertyId);
+				global::Microsoft.VisualStudio.Modeling.Diagrams.AssociatedPropertyInfo kindFieldShapeStartIconDecoratorAssociatedPropertyInfo = new global::Microsoft.VisualStudio.Modeling.Diagrams.AssociatedPropertyInfo(global::Company.LanguageSM.State.KindDomainPropertyId);
 				// The filtering value is compared as text, so the icon shows only while Kind reads
 				// "Initial".
-				knindFieldShapeStartIconDecoratorAssociatedPropertyInfo.FilteringValues.Add("Initial");
+				kindFieldShapeStartIconDecoratorAssociatedPropertyInfo.FilteringValues.Add("Initial");
 				// Visibility, not value, is bound here: the icon is hidden for every other Kind.
-				global::Microsoft.VisualStudio.Modeling.Diagrams.ShapeElement.FindDecorator(parentShape.Decorators, "StartIconDecorator").AssociateVisibilityWith(parentShape.Store, knindFieldShapeStartIconDecoratorAssociatedPropertyInfo);
-				global::Microsoft.VisualStudio.Modeling.Diagrams.AssociatedPropertyInfo knindFieldShapeStopIconDecoratorAssociatedPropertyInfo = new global::Microsoft.VisualStudio.Modeling.Diagrams.AssociatedPropertyInfo(global::Company.LanguageSM.State.KindDomainPropertyId);
+				global::Microsoft.VisualStudio.Modeling.Diagrams.ShapeElement.FindDecorator(parentShape.Decorators, "StartIconDecorator").AssociateVisibilityWith(parentShape.Store, kindFieldShapeStartIconDecoratorAssociatedPropertyInfo);
+				global::Microsoft.VisualStudio.Modeling.Diagrams.AssociatedPropertyInfo kindFieldShapeStopIconDecoratorAssociatedPropertyInfo = new global::Microsoft.VisualStudio.Modeling.Diagrams.AssociatedPropertyInfo(global::Company.LanguageSM.State.KindDomainPropertyId);
 				// Only a Kind of "Final" shows the stop icon; a state that is neither Initial nor
 				// Final shows no icon.
-				knindFieldShapeStopIconDecoratorAssociatedPropertyInfo.FilteringValues.Add("Final");
-				global::Microsoft.VisualStudio.Modeling.Diagrams.ShapeElement.FindDecorator(parentShape.Decorators, "StopIconDecorator").AssociateVisibilityWith(parentShape.Store, knindFieldShapeStopIconDecoratorAssociatedPropertyInfo);
+				kindFieldShapeStopIconDecoratorAssociatedPropertyInfo.FilteringValues.Add("Final");
+				global::Microsoft.VisualStudio.Modeling.Diagrams.ShapeElement.FindDecorator(parentShape.Decorators, "StopIconDecorator").AssociateVisibilityWith(parentShape.Store, kindFieldShapeStopIconDecoratorAssociatedPropertyInfo);
 			}
 		}
 
@@ -97,9 +97,9 @@ namespace Company.LanguageSM
 				// Same pattern as the state shape: the sender is the connector whose decorators
 				// were just created.
 				global::Microsoft.VisualStudio.Modeling.Diagrams.ShapeElement parentShape = (global::Microsoft.VisualStudio.Modeling.Diagrams.ShapeElement)sender;
-				global::Microsoft.VisualStudio.Modeling.Diagrams.AssociatedPropertyInfo nameFieldLabelTextDecoratorAssociatedPropertyInfo = new global::Microsoft.VisualStudio.Modeling.Diagrams.AssociatedPropertyInfo(global::Company.LanguageSM.Transition.LabelDomainPropertyId);
+				global::Microsoft.VisualStudio.Modeling.Diagrams.AssociatedPropertyInfo labelFieldLabelTextDecoratorAssociatedPropertyInfo = new global::Microsoft.VisualStudio.Modeling.Diagrams.AssociatedPropertyInfo(global::Company.LanguageSM.Transition.LabelDomainPropertyId);
 				// The connector's label decorator text tracks the Transition's Label property.
-				global::Microsoft.VisualStudio.Modeling.Diagrams.ShapeElement.FindDecorator(parentShape.Decorators, "LabelTextDecorator").AssociateValueWith(parentShape.Store, nameFieldLabelTextDecoratorAssociatedPropertyInfo);
+				global::Microsoft.VisualStudio.Modeling.Diagrams.ShapeElement.FindDecorator(parentShape.Decorators, "LabelTextDecorator").AssociateValueWith(parentShape.Store, labelFieldLabelTextDecoratorAssociatedPropertyInfo);
 			}
 		}
 

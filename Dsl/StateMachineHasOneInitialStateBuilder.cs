@@ -58,10 +58,10 @@ namespace Company.LanguageSM
 				if (candidateTarget is State)
 				{
 					StateMachine stateMachine = (StateMachine)candidateSource;
-					State liveState = (State)candidateTarget;
+					State targetState = (State)candidateTarget;
 					// A state that is already the initial state of some machine cannot be linked
 					// again.
-					if (liveState == null || StateMachineHasOneInitialState.GetLinkToStateMachine(liveState) != null)
+					if (targetState == null || StateMachineHasOneInitialState.GetLinkToStateMachine(targetState) != null)
 					{
 						return false;
 					}
@@ -71,9 +71,9 @@ namespace Company.LanguageSM
 					{
 						return false;
 					}
-					if (liveState == null ||
+					if (targetState == null ||
 						stateMachine == null ||
-						StateMachineHasOneInitialState.GetLinks(stateMachine, liveState).Count > 0)
+						StateMachineHasOneInitialState.GetLinks(stateMachine, targetState).Count > 0)
 					{
 						return false;
 					}
@@ -102,10 +102,10 @@ namespace Company.LanguageSM
 					if (target is State)
 					{
 						StateMachine stateMachine = (StateMachine)source;
-						State liveState = (State)target;
+						State targetState = (State)target;
 						// Adding this link fires StateMachineInitialStateAddImpliesStateKind,
 						// which marks the state Initial.
-						ElementLink newElementLink = new StateMachineHasOneInitialState(stateMachine, liveState);
+						ElementLink newElementLink = new StateMachineHasOneInitialState(stateMachine, targetState);
 						
 						// Identify the newly created element as eligible for
 						// in-place edit using the default name property.

@@ -175,11 +175,11 @@ namespace Company.LanguageSM
 		protected override void InitializeResources(StyleSet classStyleSet)
 		{
 			base.InitializeResources(classStyleSet);
-			BrushSettings foregroundBrush = new BrushSettings();
+			BrushSettings backgroundBrush = new BrushSettings();
 			// This brush overrides ShapeBackground on the shared class style set, so every
 			// StateShape is drawn light blue.
-			foregroundBrush.Color = Color.FromKnownColor(KnownColor.LightBlue);
-			classStyleSet.OverrideBrush(DiagramBrushes.ShapeBackground, foregroundBrush);
+			backgroundBrush.Color = Color.FromKnownColor(KnownColor.LightBlue);
+			classStyleSet.OverrideBrush(DiagramBrushes.ShapeBackground, backgroundBrush);
 		}
 		
 		public override bool HasBackgroundGradient
@@ -489,16 +489,16 @@ namespace Company.LanguageSM
 		{
 			// The getter is registered only in the State mappings, so element is expected to be a
 			// State. Anything else throws InvalidCastException.
-			State select = (State)element;
+			State state = (State)element;
 		
-			global::Microsoft.VisualStudio.Modeling.LinkedElementCollection<EntryAction> collection = @select.EntryAction;
+			global::Microsoft.VisualStudio.Modeling.LinkedElementCollection<EntryAction> collection = state.EntryAction;
 			return collection;
 		}
 		internal static global::System.Collections.IList GetElementsFromStateForExitActions(ModelElement element)
 		{
-			State select = (State)element;
+			State state = (State)element;
 		
-			global::Microsoft.VisualStudio.Modeling.LinkedElementCollection<ExitAction> collection = @select.ExitAction;
+			global::Microsoft.VisualStudio.Modeling.LinkedElementCollection<ExitAction> collection = state.ExitAction;
 			return collection;
 		}
 		#endregion

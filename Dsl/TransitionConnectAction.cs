@@ -8,14 +8,14 @@ namespace Company.LanguageSM
 	/// <summary>
 	/// ConnectAction that creates Transition relationships between states on the diagram.
 	/// </summary>
-	internal class TansitionConnectAction : ConnectAction
+	internal class TransitionConnectAction : ConnectAction
 	{
 		private ConnectionType[] connectionTypes;
 
 		/// <summary>
-		/// Constructs a new TansitionConnectAction for the given Diagram.
+		/// Constructs a new TransitionConnectAction for the given Diagram.
 		/// </summary>
-		public TansitionConnectAction(Diagram diagram)
+		public TransitionConnectAction(Diagram diagram)
 			: base(diagram, true)
 		{
 		}
@@ -45,21 +45,21 @@ namespace Company.LanguageSM
 		}
 
 		/// <summary>
-		/// Returns the Tansition connection type.
+		/// Returns the Transition connection type.
 		/// </summary>
 		protected override ConnectionType[] GetConnectionTypes(ShapeElement sourceShapeElement, ShapeElement targetShapeElement)
 		{
 			// A single connection type, built on first use and shared by later calls.
 			if (this.connectionTypes == null)
 			{
-				this.connectionTypes = new ConnectionType[] { new TansitionConnectionType() };
+				this.connectionTypes = new ConnectionType[] { new TransitionConnectionType() };
 			}
 			return this.connectionTypes;
 		}
 
-		private class TansitionConnectionTypeBase : ConnectionType
+		private class TransitionConnectionTypeBase : ConnectionType
 		{
-			protected TansitionConnectionTypeBase()
+			protected TransitionConnectionTypeBase()
 				: base()
 			{
 			}
@@ -140,9 +140,9 @@ namespace Company.LanguageSM
 			}
 		}
 
-		private class TansitionConnectionType : TansitionConnectionTypeBase
+		private class TransitionConnectionType : TransitionConnectionTypeBase
 		{
-			public TansitionConnectionType()
+			public TransitionConnectionType()
 				: base()
 			{
 			}

@@ -26,7 +26,7 @@ namespace Company.LanguageSM
 		/// <summary>
 		/// TransitionConnector domain class id.
 		/// </summary>
-		public readonly static Guid DomainClassId = new Guid(0x53aae08a, 0x5809, 0x4e88, 150, 0x88, 0x2c, 0xfc, 0xa4, 0xba, 0x36, 0xfd);
+		public readonly static Guid DomainClassId = new Guid(0x53aae08a, 0x5809, 0x4e88, 0x96, 0x88, 0x2c, 0xfc, 0xa4, 0xba, 0x36, 0xfd);
 
 		/// <summary>
 		/// TransitionConnector Constructor
