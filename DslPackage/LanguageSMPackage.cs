@@ -157,7 +157,7 @@ namespace Company.LanguageSM
 				this.ServiceProvider,
 				new EventHandler(this.OnMenuViewModelExplorer),
 				Constants.ViewLanguageSMExplorerCommand,
-				new Guid[1] { typeof(Company.LanguageSM.LanguageSMEditorFactory).GUID });
+				new Guid[] { typeof(Company.LanguageSM.LanguageSMEditorFactory).GUID });
 			menuCommandList.Add(viewCommands);
 			MenuCommand dynamic = new DynamicStatusMenuCommand(
 				new EventHandler(OnStatusValidateModel),
@@ -738,7 +738,7 @@ namespace Company.LanguageSM
 	/// <summary>
 	/// LanguageSMPackage class.
 	/// </summary>
-	[Guid("f06d32ba-5a05-4fee-b08a-ea1b28155e8c")]
+	[Guid(Constants.LanguageSMPackageId)]
 	[ProvideToolboxItems(1)]		// How many columns to show on the toolbox out of the box with Visual Studio.
 	[ProvideMenuResource("1000.ctmenu", 1)]
 	[ProvideDirectiveProcessor(typeof(Company.LanguageSM.LanguageSMDirectiveProcessor),
@@ -848,7 +848,7 @@ namespace Company.LanguageSM
 	/// <summary>
 	/// Implementation of the LanguageSMExplorerToolWindow.
 	/// </summary>
-	[Guid("4fd23109-9e73-4086-a2d3-66936998c564")]
+	[Guid(Constants.LanguageSMModelExplorerToolWindowId)]
 	internal class LanguageSMExplorerToolWindow : LanguageSMExplorerToolWindowBase
 	{
 		#region Constructor.
